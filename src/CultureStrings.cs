@@ -47,6 +47,7 @@ namespace QuaneRen.MP2003.DataServer
         internal const string DBConnWaiting = "Подключение к базе данных через {0} мин {1} сек...";  // {0} = minutes left, {1} = seconds left
         internal const string DBConnWaitStarted = "Ожидание перед подключением к базе данных...";
         internal const string DBEmpty = "Не указан путь к базе данных.";
+        internal const string DBNotOpened = "База данных не открыта.";
         internal const string DBError = "Ошибка базы данных. Выберите другую базу данных.";
         internal const string DBError2 = "Ошибка при подключении к выбранной базе данных.";
         internal const string DBLocalVersionLess = "Версия базы данных {0} ниже минимальной {1}. Выберите другую базу данных.";  // {0} = database version, {1} = minimal version
@@ -93,6 +94,7 @@ namespace QuaneRen.MP2003.DataServer
         internal const string NeedReboot = "Параметры подключения к базе данных изменены. Программа будет перезапущена.";
         internal const string NeedReboot2 = "Настройки сохранены. Программа будет перезапущена.";
         internal const string NewFileLogStarted = "Начат новый файл журнала";
+        internal const string NoDBProvider = "Для СУБД {0} в этой сборке нет поставщика данных."; // {0}: the engine
         internal const string NotifyPortInvalid = "Порт уведомлений должен быть числом.";
         internal const string NumReconnectParamName = "Число попыток переподключения";
         internal const string PacketsIntervalParamName = "Интервал между пакетами";

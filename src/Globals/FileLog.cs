@@ -1,13 +1,12 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Windows.Forms;
 using QuaneRen.MP2003.Globals;
 
 namespace QuaneRen.Globals
 {
     /// <summary>
-    /// Writes the log to DataServer.log beside the exe. A file that reaches the size limit, or a
+    /// Writes the log to DataServer.log beside the program. A file that reaches the size limit, or a
     /// call of Split, is renamed with its start time and a new one begins; renamed files older than
     /// LogSavePeriodDays are deleted.
     /// </summary>
@@ -20,7 +19,7 @@ namespace QuaneRen.Globals
         public FileLog(int sizeInBytes)
         {
             this.sizeInBytes = sizeInBytes;
-            this.fileName = Path.Combine(Application.StartupPath, "DataServer.log");
+            this.fileName = Path.Combine(Path.GetDirectoryName(typeof(FileLog).Assembly.Location), "DataServer.log");
         }
 
         public int LogSavePeriodDays

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.IO;
-using System.Windows.Forms;
 
 namespace QuaneRen.MP2003.Globals
 {
@@ -20,8 +19,9 @@ namespace QuaneRen.MP2003.Globals
         public const string maxPoolSize = "maxPoolSize";
         public const string fullConnection = "fullConnection";
 
-        /// <summary>The update script beside the exe.</summary>
-        public static readonly string UpdateScriptFileName = Path.Combine(Application.StartupPath, "DataServer.upd");
+        /// <summary>The update script beside the program's assembly.</summary>
+        public static readonly string UpdateScriptFileName =
+            Path.Combine(Path.GetDirectoryName(typeof(DBConst).Assembly.Location), "DataServer.upd");
 
         /// <summary>Separates the codes of a list of sales areas.</summary>
         public const char SAreaDelimiter = ',';
