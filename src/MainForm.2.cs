@@ -10,12 +10,8 @@ using System.Collections;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Forms;
 using QuaneRen.MP2003.SyncService.MPSyncManager;
-using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.Syncronization;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.Forms;
 using QuaneRen.MP2003.MPLog;
-using QuaneRen.MP2003.ServerMonitor;
 
 namespace QuaneRen.MP2003.DataServer
 {

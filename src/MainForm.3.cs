@@ -14,26 +14,11 @@ using System.Data.Common;
 using System.Data;
 using System.Data.SqlClient;
 
-using QuaneRen.MP2003.Mediator;
-using QuaneRen.MP2003.BaseMediator;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.MPDatabaseLog;
 
-using QuaneRen.MP2003.DataBaseManager;
-using QuaneRen.MP2003.DataBaseManager.Sync;
-using QuaneRen.MP2003.DataBaseManager.SQL;
-using QuaneRen.MP2003.DataBaseManager.SQL.DatabaseScripts;
 
-using QuaneRen.MP2003.WebPartCore;
-using QuaneRen.MP2003.WebGateCore;
-using QuaneRen.MP2003.WebGateGlobals;
 
-using QuaneRen.MP2003.MaskParser;
-using QuaneRen.MP2003.LicProviders;
-using QuaneRen.Globals.LocalTimer;
 
-using QuaneRen.MP2003.MPSyncManager;
-using QuaneRen.MP2003.Globals.Database.Tables;
 
 namespace QuaneRen.MP2003.DataServer
 {

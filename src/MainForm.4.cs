@@ -2,16 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using System.Data;
-using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Server;
-using QuaneRen.MP2003.Utils;
 using QuaneRen.MP2003.SyncService.DataSync;
-using QuaneRen.Globals.Alerts;
-using QuaneRen.Globals.ServMan;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Forms;
-using DBMgrAccess = QuaneRen.DBManager.DBMgrAccess;
 
 namespace QuaneRen.MP2003.DataServer
 {

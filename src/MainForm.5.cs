@@ -10,12 +10,9 @@ using QuaneRen.Globals;
 using QuaneRen.Globals.License;
 using Forms = QuaneRen.Globals.Forms;
 
-using QuaneRen.MP2003.DBManager;
-using QuaneRen.MP2003.DBManager.Cleaner;
 using QuaneRen.MP2003.DataProviders;
 
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.SyncService;
 using QuaneRen.MP2003.SyncService.MPSyncManager;
 using QuaneRen.MP2003.Mask;
 using QuaneRen.MP2003.Globals.License;

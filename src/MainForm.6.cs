@@ -6,20 +6,12 @@ using System.Collections;
 
 using QuaneRen.Globals;
 using QuaneRen.Globals.Forms;
-using QuaneRen.Globals.UI;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.Forms;
-using QuaneRen.MP2003.Globals.ConnectionTest;
-using QuaneRen.MP2003.Globals.UI;
-using QuaneRen.MP2003.Globals.ServiceInterfaces;
-using QuaneRen.MP2003.DBManager;
-using QuaneRen.MP2003.DBManager.Cleaner.Forms;
 using QuaneRen.MP2003.SyncService.MPSyncManager;
 using QuaneRen.MP2003.WebGate;
-using QuaneRen.MP2003.DataServer.Splash;
 
 /* PostgreDB_CatalogBegin */
-using QuaneRen.MP2003.Globals.PostgreSQLDB;
 /* PostgreDB_CatalogEnd */
 
 namespace QuaneRen.MP2003.DataServer
@@ -367,15 +359,7 @@ namespace QuaneRen.MP2003.DataServer
             icoErr = 3
         }
 
-        private enum SyncLogFilterType
-        {
-            All,
-            DataServer,
-            Filter
-        }
-
         private delegate void InfoMessage(string msg);
-        private delegate void ClientsListUpdateMessage();
         private delegate void ReconnectAbortedMessage();
         private delegate void BlinkMessage(bool isErrorBlinkStep);
         private delegate void StartCleaningMessage();

@@ -9,14 +9,12 @@ using System.Threading;
 using System.Windows.Forms;
 using QuaneRen.Globals;
 using QuaneRen.Globals.Forms;
-using QuaneRen.MP2003.DBManager;
 using QuaneRen.MP2003.DBManager.Cleaner;
 using QuaneRen.MP2003.DBManager.Cleaner.Forms;
 using QuaneRen.MP2003.DBManager.Updater;
 using QuaneRen.MP2003.Globals;
 using QuaneRen.MP2003.Globals.Forms;
-using QuaneRen.MP2003.Mask.MaskParser;
-using QuaneRen.MP2003.SyncService;
+using QuaneRen.MP2003.Mask;
 using QuaneRen.MP2003.SyncService.MPSyncManager;
 
 #endregion

@@ -3,15 +3,12 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using QuaneRen.Globals;
-using QuaneRen.Globals.Const;
 using QuaneRen.Globals.Forms;
 using QuaneRen.Globals.DataGridStyles;
 
 using QuaneRen.MP2003;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.Globals.Consts;
 using QuaneRen.MP2003.DataProviders;
-using QuaneRen.MP2003.DataServer.Properties;
 
 namespace QuaneRen.MP2003.DataServer
 {

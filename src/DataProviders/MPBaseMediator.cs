@@ -122,6 +122,9 @@ namespace QuaneRen.MP2003.DataProviders
             return result;
         }
 
+        /// <summary>
+        /// Empty (DBNull) values are not written: the base keeps its own or fills its default.
+        /// </summary>
         public void UpdateDir(DataTable table)
         {
             DataColumn[] key = table.PrimaryKey;
@@ -136,7 +139,7 @@ namespace QuaneRen.MP2003.DataProviders
                 string sets = "";
                 foreach (DataColumn column in table.Columns)
                 {
-                    if (Array.IndexOf(key, column) >= 0) continue;
+                    if (Array.IndexOf(key, column) >= 0 || row[column] == DBNull.Value) continue;
                     sets += (sets.Length == 0 ? "" : ", ") + column.ColumnName + " = " + Placeholder(values.Count);
                     values.Add(row[column]);
                 }
