@@ -183,6 +183,17 @@ namespace QuaneRen.MP2003.DataProviders
             Execute("delete from " + table + " where " + filter);
         }
 
+        /// <summary>
+        /// Deletes the rows whose date column is earlier than the limit (and that match the filter,
+        /// when one is given); returns how many went.
+        /// </summary>
+        internal int DeleteOlder(string table, string dateColumn, object limit, string filter)
+        {
+            ArrayList values = new ArrayList();
+            values.Add(limit);
+            return Execute("delete from " + table + " where " + dateColumn + " < " + Placeholder(0) + (string.IsNullOrEmpty(filter) ? "" : " and " + filter), values);
+        }
+
         public void ModifyDir(string table, Hashtable fieldValues, string filter)
         {
             string sets = "";
