@@ -25,13 +25,15 @@ namespace QuaneRen.MP2003.Globals.Forms
             lblText.Dock = DockStyle.Fill;
             lblText.TextAlign = ContentAlignment.MiddleCenter;
 
-            ClientSize = new Size(360, 80);
+            // Caption, control box and border come before ClientSize: without a control box the title bar
+            // exists only with a text, and Mono keeps the outer size when it appears.
+            Text = "Подождите...";
             ControlBox = false;
-            Controls.Add(lblText);
             FormBorderStyle = FormBorderStyle.FixedSingle;
+            ClientSize = new Size(360, 80);
+            Controls.Add(lblText);
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.Manual;
-            Text = "Подождите...";
             ResumeLayout(false);
         }
 

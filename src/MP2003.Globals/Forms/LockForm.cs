@@ -47,11 +47,11 @@ namespace QuaneRen.MP2003.Globals.Forms
             lblInfo.Text = "Программа заблокирована. Для продолжения работы введите пароль:";
 
             txtPassword.Location = new Point(10, 80);
-            txtPassword.Size = new Size(230, 20);
+            txtPassword.Size = new Size(216, 20);
             txtPassword.PasswordChar = '*';
 
-            btnUnlock.Location = new Point(246, 78);
-            btnUnlock.Size = new Size(104, 25);
+            btnUnlock.Location = new Point(232, 78);
+            btnUnlock.Size = new Size(118, 25);
             btnUnlock.Text = "Разблокировать";
             btnUnlock.Click += new EventHandler(btnUnlock_Click);
 

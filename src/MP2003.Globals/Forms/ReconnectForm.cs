@@ -50,14 +50,16 @@ namespace QuaneRen.MP2003.Globals.Forms
             btnAbort.Text = "Прервать";
             btnAbort.Click += new EventHandler(btnAbort_Click);
 
-            ClientSize = new Size(360, 97);
+            // Caption, control box and border come before ClientSize: without a control box the title bar
+            // exists only with a text, and Mono keeps the outer size when it appears.
+            Text = "Переподключение к базе данных";
             ControlBox = false;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ClientSize = new Size(360, 97);
             Controls.Add(lblStatus);
             Controls.Add(btnAbort);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            Text = "Переподключение к базе данных";
             ResumeLayout(false);
         }
 
