@@ -407,6 +407,8 @@ namespace QuaneRen.MP2003.DataServer
 			// state they already had.
 			if(clients.Rows.Count == 0)
 				return;
+			// Mono's DataGrid takes a current row only once it has a window handle; reading Handle creates it.
+			IntPtr gridHandle = ctlBlockedClients.Handle;
 			ctlBlockedClients.CurrentRowIndex = 0;
 			ctlBlockedClients.Select(ctlBlockedClients.CurrentRowIndex);
 
