@@ -9,9 +9,7 @@ namespace QuaneRen.MP2003.DataServer
 
 	using QuaneRen.Globals.DataGridStyles;
 	using QuaneRen.Globals.Forms;
-	using QuaneRen.Globals;
     using QuaneRen.MP2003.Globals;
-    using QuaneRen.MP2003.SyncService;
 
 	/// <summary>
 	/// Summary description for BlockedClientsForm.
