@@ -8,7 +8,7 @@ namespace QuaneRen.MP2003.DataServer
 {
     /// <summary>
     /// The time column of the log grids: shows the stored EventTime (yyyyMMddHHmmssfff) as
-    /// dd.MM.yyyy HH:mm:ss; any other value is shown as it is.
+    /// dd.MM.yy HH:mm:ss; any other value is shown as it is.
     /// </summary>
     public class LogSyncTextBoxColumn : ColoredTextBoxColumn
     {
@@ -18,7 +18,7 @@ namespace QuaneRen.MP2003.DataServer
             DateTime time;
             if (value is string && DateTime.TryParseExact((string)value, DateTimeHelper.LogDateFormat,
                 CultureInfo.InvariantCulture, DateTimeStyles.None, out time))
-                return time.ToString("dd.MM.yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+                return time.ToString("dd.MM.yy HH:mm:ss", CultureInfo.InvariantCulture);
             return value;
         }
     }

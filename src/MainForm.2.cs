@@ -43,6 +43,8 @@ namespace QuaneRen.MP2003.DataServer
 				// only the instance that creates it owns it; a second start exits here unless the
 				// unlock command-line switch is given.
 				appMutex = new System.Threading.Mutex(true, "2310751D-2DF8-4caa-994F-E86C1A6AC5FF", out createdNew);
+				// On Mono a named mutex does not reach other processes; a lock file does.
+				createdNew = InstanceLock.Acquire("2310751D-2DF8-4caa-994F-E86C1A6AC5FF") && createdNew;
 				if (!createdNew && !MPSettings.GetCommandLineUnlock()) 
 				{
 					MPMessage.ShowWarning(CultureStrings.DataServerAlreadyRunning);
@@ -87,6 +89,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					appMutex.ReleaseMutex();
 					appMutex.Close();
+					InstanceLock.Release();
 				}
 			}
 
@@ -524,7 +527,7 @@ namespace QuaneRen.MP2003.DataServer
 
 			closedByDbChange = true;
 			
-			Enabled = false;
+			// Not disabled before closing: Mono ignores Close on a disabled form.
 			Close();
 		}
 
