@@ -2642,7 +2642,9 @@ namespace QuaneRen.MP2003.DataServer
                 System.Net.Mail.SmtpClient sClient = new System.Net.Mail.SmtpClient(ctlSMTPServer.Text);
                 // Sends synchronously with the current Windows user's credentials. Failures are
                 // shown, not thrown.
-                sClient.UseDefaultCredentials = true;
+                // Mono's SmtpClient throws "Default credentials are not supported" here.
+                if (Type.GetType("Mono.Runtime") == null)
+                    sClient.UseDefaultCredentials = true;
                 sClient.Send(mMessage);
 
 				MPMessage.ShowInfo(CultureStrings.MailTestSent);
