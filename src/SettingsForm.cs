@@ -3497,6 +3497,7 @@ namespace QuaneRen.MP2003.DataServer
 
             dv_row1.EndEdit();
             dv_row2.EndEdit();
+            ctlSyncClients.Refresh(); // Mono's DataGrid repaints nothing when the sorted view only reorders
         }
 
         private void btnClntDown_Click(object sender, EventArgs e)
@@ -3519,6 +3520,7 @@ namespace QuaneRen.MP2003.DataServer
 
             dv_row1.EndEdit();
             dv_row2.EndEdit();
+            ctlSyncClients.Refresh(); // Mono's DataGrid repaints nothing when the sorted view only reorders
         }
 
 		/// <summary>
