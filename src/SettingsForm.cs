@@ -196,6 +196,11 @@ namespace QuaneRen.MP2003.DataServer
 			InitProcessingPumpParamGridStyle();
 
 			InitDialog();
+
+			// Mono's DataGrid cannot move its current row before it has a handle, and then misses the
+			// filter set in ShowSettings: grids on tabs not yet shown would list phantom "(null)" rows.
+			foreach (Control grid in new Control[] { ctlSyncParams, ctlPumpParams, ctlSAreaMgrParams, ctlProcessingPumpParams })
+				grid.Handle.ToString();
 		}
 
 		protected override void Dispose( bool disposing )
