@@ -524,7 +524,7 @@ namespace QuaneRen.MP2003.DataServer
 
 			closedByDbChange = true;
 			
-			Enabled = false;
+			// No Enabled = false here: Mono's Form ignores a close request while it is disabled.
 			Close();
 		}
 

@@ -141,9 +141,8 @@ namespace QuaneRen.MP2003.DataServer
 
         private void OnExit()
         {
-            // The form is disabled first so no further clicks are handled while closing, and
-            // appClosedByUser lets FormClosing run the real shutdown instead of hiding.
-            this.Enabled = false;
+            // appClosedByUser lets FormClosing run the real shutdown instead of hiding. The form is
+            // not disabled first: Mono's Form ignores a close request while it is disabled.
             appClosedByUser = true;
             Close();
         }
