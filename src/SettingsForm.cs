@@ -196,6 +196,11 @@ namespace QuaneRen.MP2003.DataServer
 			InitProcessingPumpParamGridStyle();
 
 			InitDialog();
+
+			// Mono's DataGrid cannot move its current row before it has a handle, and then misses the
+			// filter set in ShowSettings: grids on tabs not yet shown would list phantom "(null)" rows.
+			foreach (Control grid in new Control[] { ctlSyncParams, ctlPumpParams, ctlSAreaMgrParams, ctlProcessingPumpParams })
+				grid.Handle.ToString();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -2642,7 +2647,9 @@ namespace QuaneRen.MP2003.DataServer
                 System.Net.Mail.SmtpClient sClient = new System.Net.Mail.SmtpClient(ctlSMTPServer.Text);
                 // Sends synchronously with the current Windows user's credentials. Failures are
                 // shown, not thrown.
-                sClient.UseDefaultCredentials = true;
+                // Mono's SmtpClient throws "Default credentials are not supported" here.
+                if (Type.GetType("Mono.Runtime") == null)
+                    sClient.UseDefaultCredentials = true;
                 sClient.Send(mMessage);
 
 				MPMessage.ShowInfo(CultureStrings.MailTestSent);
@@ -3495,6 +3502,7 @@ namespace QuaneRen.MP2003.DataServer
 
             dv_row1.EndEdit();
             dv_row2.EndEdit();
+            ctlSyncClients.Refresh(); // Mono's DataGrid repaints nothing when the sorted view only reorders
         }
 
         private void btnClntDown_Click(object sender, EventArgs e)
@@ -3517,6 +3525,7 @@ namespace QuaneRen.MP2003.DataServer
 
             dv_row1.EndEdit();
             dv_row2.EndEdit();
+            ctlSyncClients.Refresh(); // Mono's DataGrid repaints nothing when the sorted view only reorders
         }
 
 		/// <summary>
