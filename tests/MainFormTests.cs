@@ -24,6 +24,7 @@ namespace DataServer.Tests
         public void MainFormStartsOnANewBaseAndFillsTheServerLog()
         {
             using (new TestBase())
+            using (MessageBoxCatcher boxes = new MessageBoxCatcher())
             {
                 MainForm form = new MainForm();
                 try
@@ -41,6 +42,7 @@ namespace DataServer.Tests
                     foreach (DataRowView row in rows.List)
                         started |= (string)row["EventData"] == CultureStrings.DataServerStarting;
                     Assert.True(started);
+                    Assert.Empty(boxes.Texts);
                 }
                 finally
                 {

@@ -24,31 +24,18 @@ namespace DataServer.Tests
 
         /// <summary>
         /// Opens the dialog through Execute on the settings of the test base, runs act on it once it
-        /// is shown, then closes it if it is still open (as the title-bar X does). Every message box
-        /// that comes up is closed by a second timer (the first is busy while act runs) and its text
-        /// is returned.
+        /// is shown, then closes it if it is still open (as the title-bar X does). The texts of the
+        /// message boxes that came up are returned.
         /// </summary>
         private static List<string> Run(Action<SettingsForm> act, out DialogResult result)
         {
-            List<string> shown = new List<string>();
             Exception failure = null;
             MPSettings settings = new MPSettings();
             using (SettingsForm form = new SettingsForm())
-            using (Timer boxes = new Timer())
+            using (MessageBoxCatcher boxes = new MessageBoxCatcher())
             using (Timer actor = new Timer())
             {
-                boxes.Interval = actor.Interval = 50;
-                boxes.Tick += delegate
-                {
-                    Form[] open = new Form[Application.OpenForms.Count];
-                    ((System.Collections.ICollection)Application.OpenForms).CopyTo(open, 0);
-                    foreach (Form box in open)
-                    {
-                        if (box.GetType().Name != "MessageBoxForm") continue;
-                        shown.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
-                        box.Close();
-                    }
-                };
+                actor.Interval = 50;
                 actor.Tick += delegate
                 {
                     if (!form.Visible) return;
@@ -57,12 +44,11 @@ namespace DataServer.Tests
                     catch (Exception ex) { failure = ex; }
                     if (form.Visible) form.Close();
                 };
-                boxes.Start();
                 actor.Start();
                 result = form.Execute(settings);
+                if (failure != null) throw failure;
+                return boxes.Texts;
             }
-            if (failure != null) throw failure;
-            return shown;
         }
 
         private static void ClickOk(SettingsForm form)
