@@ -272,8 +272,10 @@ namespace QuaneRen.MP2003.DataServer
             // taskbar, with logon counted as done so a later restore locks the window.
             if (autorurunService)
             {
-                this.ShowInTaskbar = false;
+                // Minimized first: on Mono, ShowInTaskbar recreates the window, and while it is
+                // still shown MainForm_Move re-enters and leaves the form without a handle.
                 this.WindowState = FormWindowState.Minimized;
+                this.ShowInTaskbar = false;
                 logonProceeded = true;
                 StartService();
             }

@@ -95,6 +95,7 @@ namespace QuaneRen.MP2003.Globals.Forms
                 Owner = owner;
                 owner.LocationChanged += new EventHandler(OnOwnerMoved);
                 owner.SizeChanged += new EventHandler(OnOwnerMoved);
+                owner.Activated += new EventHandler(OnOwnerActivated);
             }
             Bounds = owner.Bounds;
             isLocked = true;
@@ -107,6 +108,16 @@ namespace QuaneRen.MP2003.Globals.Forms
         {
             if (isLocked && Owner.WindowState != FormWindowState.Minimized)
                 Bounds = Owner.Bounds;
+        }
+
+        /// <summary>
+        /// Where no window manager keeps an owned window above its owner, the cover is raised
+        /// again whenever the owner comes to the front.
+        /// </summary>
+        private void OnOwnerActivated(object sender, EventArgs e)
+        {
+            if (isLocked && Visible)
+                BeginInvoke(new MethodInvoker(Activate));
         }
 
         private void btnUnlock_Click(object sender, EventArgs e)
