@@ -777,6 +777,9 @@ namespace QuaneRen.MP2003.DataServer
                     }
                 }
 
+                // Mono's DataGrid stops taking clicks if its list gets a first row while it is bound.
+                bool rebindGrid = tblClients.DefaultView.Count == 0;
+                if (rebindGrid) ctlCurClients.DataSource = null;
                 // Добавить новых клиентов
                 {
                     foreach (DictionaryEntry de in clientsList)
@@ -834,6 +837,7 @@ namespace QuaneRen.MP2003.DataServer
                         }
                     }
                 }
+                if (rebindGrid) ctlCurClients.DataSource = tblClients;
                 if (tblClients.Rows.Count == 0)
                 {
                     ctlClientWorkBlocked.Enabled = false;

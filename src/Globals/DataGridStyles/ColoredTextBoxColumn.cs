@@ -62,6 +62,15 @@ namespace QuaneRen.Globals.DataGridStyles
             }
             base.Paint(g, bounds, source, rowNum, backBrush, foreBrush, alignToRight);
         }
+
+        protected override void Edit(CurrencyManager source, int rowNum, Rectangle bounds, bool readOnly,
+            string displayText, bool cellIsVisible)
+        {
+            // Mono's DataGrid repaints only the row headers when the current row changes.
+            if (showSelect && DataGridTableStyle != null && DataGridTableStyle.DataGrid != null)
+                DataGridTableStyle.DataGrid.Invalidate();
+            base.Edit(source, rowNum, bounds, readOnly, displayText, cellIsVisible);
+        }
     }
 
     /// <summary>
