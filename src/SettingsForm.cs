@@ -197,10 +197,20 @@ namespace QuaneRen.MP2003.DataServer
 
 			InitDialog();
 
-			// Mono's DataGrid cannot move its current row before it has a handle, and then misses the
-			// filter set in ShowSettings: grids on tabs not yet shown would list phantom "(null)" rows.
-			foreach (Control grid in new Control[] { ctlSyncParams, ctlPumpParams, ctlSAreaMgrParams, ctlProcessingPumpParams })
-				grid.Handle.ToString();
+			// Mono's DataGrid lists phantom "(null)" rows for the rows the filters set above hide, until
+			// it is bound again once shown (a handle made before then would keep a hidden grid hidden).
+			foreach (DataGrid grid in new DataGrid[] { ctlSyncParams, ctlPumpParams, ctlSAreaMgrParams, ctlProcessingPumpParams, ctlSyncClients })
+				grid.VisibleChanged += new EventHandler(RebindShownGrid);
+		}
+
+		private void RebindShownGrid(object sender, EventArgs e)
+		{
+			DataGrid grid = (DataGrid)sender;
+			object source = grid.DataSource;
+			if (!grid.Visible)
+				return;
+			grid.DataSource = null;
+			grid.DataSource = source;
 		}
 
 		protected override void Dispose( bool disposing )
@@ -3093,7 +3103,11 @@ namespace QuaneRen.MP2003.DataServer
 
             newRow[SyncConst.ScheduledClients.IsActive] = form.Active;
 
+            // Mono's DataGrid stops taking clicks if its list gets a first row while it is bound.
+            bool rebindGrid = dv.Count == 0;
+            if (rebindGrid) ctlSyncClients.DataSource = null;
             dt.Rows.Add(newRow);
+            if (rebindGrid) ctlSyncClients.DataSource = dt;
 
             // Выберем новую строку
             SelectClient(form.EntryName);
