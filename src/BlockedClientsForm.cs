@@ -289,7 +289,11 @@ namespace QuaneRen.MP2003.DataServer
 			row[SyncConst.DataSyncBlockedClnt2.ClientID] = clientsIDForm.ClientID;
 			row[SyncConst.DataSyncBlockedClnt2.SAreaID] = clientsIDForm.SAreaID;
 			row[SyncConst.DataSyncBlockedClnt2.BlockType] = ParamParser.BlockTypeToString(clientsIDForm.ClientBlockType);
+			// Mono's DataGrid stops taking clicks if its list gets a first row while it is bound.
+			bool rebindGrid = dt.DefaultView.Count == 0;
+			if (rebindGrid) ctlBlockedClients.DataSource = null;
 			dt.Rows.Add(row);
+			if (rebindGrid) ctlBlockedClients.DataSource = dt;
 
 			SelectClient(clientsIDForm.ClientID, clientsIDForm.SAreaID);
 			// Needed after the first add, because an empty list left the edit buttons and
@@ -330,6 +334,8 @@ namespace QuaneRen.MP2003.DataServer
 				return;
 
 			ClientKey lastSelected = null;
+			bool rebindGrid = clientsBlocked.DefaultView.Count == 0;
+			if (rebindGrid) ctlBlockedClients.DataSource = null;
 
             foreach(DictionaryEntry de in hashNew)
 			{
@@ -346,6 +352,7 @@ namespace QuaneRen.MP2003.DataServer
 				clientsBlocked.Rows.Add(row);
 				lastSelected = key;
 			}
+			if (rebindGrid) ctlBlockedClients.DataSource = clientsBlocked;
             if (lastSelected != null)
             {
                 // Hashtable order is unspecified, so the row selected is whichever new client was
