@@ -126,6 +126,8 @@ namespace QuaneRen.MP2003.DataServer
             this.logInfoMenuItemClearMsg = new System.Windows.Forms.ToolStripMenuItem();
             this.logInfoMenuItemCopyMsg = new System.Windows.Forms.ToolStripMenuItem();
             this.notifyIconMain = new System.Windows.Forms.NotifyIcon(this.components);
+            // Mono's NotifyIcon(IContainer) does not add itself, and an undisposed icon spins the finalizer at exit.
+            this.components.Add(this.notifyIconMain);
             this.bindingSource1 = new System.Windows.Forms.BindingSource(this.components);
             this.ctlSyncDescription = new System.Windows.Forms.TextBox();
             this.lblDataSyncDescription = new System.Windows.Forms.Label();
