@@ -272,10 +272,9 @@ namespace QuaneRen.MP2003.DataServer
             // taskbar, with logon counted as done so a later restore locks the window.
             if (autorurunService)
             {
-                // Minimized first: on Mono, ShowInTaskbar recreates the window, and while it is
-                // still shown MainForm_Move re-enters and leaves the form without a handle.
-                this.WindowState = FormWindowState.Minimized;
-                this.ShowInTaskbar = false;
+                // Hidden as the tray's Minimize does: on Mono, ShowInTaskbar recreates the window,
+                // which a window manager then maps again as an unpainted frame.
+                Minimize();
                 logonProceeded = true;
                 StartService();
             }
