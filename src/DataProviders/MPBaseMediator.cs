@@ -132,7 +132,9 @@ namespace QuaneRen.MP2003.DataProviders
             {
                 if (row.RowState == DataRowState.Deleted)
                 {
-                    Execute("delete from " + table.TableName + KeyCondition(key, row, DataRowVersion.Original));
+                    ArrayList keyValues = new ArrayList();
+                    foreach (DataColumn column in key) keyValues.Add(row[column, DataRowVersion.Original]);
+                    Execute("delete from " + table.TableName + KeyPlaceholders(key, 0), keyValues);
                     continue;
                 }
                 ArrayList values = new ArrayList();
@@ -322,18 +324,6 @@ namespace QuaneRen.MP2003.DataProviders
             {
                 throw new MPDbException(e.Message, e);
             }
-        }
-
-        private string KeyCondition(DataColumn[] key, DataRow row, DataRowVersion version)
-        {
-            string condition = "";
-            foreach (DataColumn column in key)
-            {
-                object value = row[column, version];
-                string literal = value is string ? "'" + ((string)value).Replace("'", "''") + "'" : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-                condition += (condition.Length == 0 ? " where " : " and ") + column.ColumnName + " = " + literal;
-            }
-            return condition;
         }
 
         private string KeyPlaceholders(DataColumn[] key, int firstPlaceholder)
