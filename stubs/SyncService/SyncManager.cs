@@ -224,14 +224,7 @@ namespace QuaneRen.MP2003.SyncService.MPSyncManager
 
         private void ReportState(int part, string state)
         {
-            MPLogInfo source = MPLogInfoHolder.LogParam;
-            MPLogInfo info = new MPLogInfo();
-            info.SystemID = source.SystemID;
-            info.SAreaID = source.SAreaID;
-            info.CashierID = source.CashierID;
-            info.SysType = source.SysType;
-            info.EventCode = eventCodes[part];
-            Log.Write(captions[part] + state, Log.MessageType.Info, info);
+            Log.Write(captions[part] + state, Log.MessageType.Info, MPLogInfoHolder.GetLogInfo((LogEventCodes.DataServer)eventCodes[part]));
             if (InfoChanged != null)
                 InfoChanged(this, new InfoEventArgs(roles[part], state));
         }

@@ -122,13 +122,8 @@ namespace QuaneRen.MP2003.Globals.Forms
 
         private void btnUnlock_Click(object sender, EventArgs e)
         {
-            if (txtPassword.Text != password)
-            {
-                lblError.Text = "Неверный пароль. Повторите ввод.";
-                txtPassword.SelectAll();
-                txtPassword.Focus();
+            if (!PasswordForm.CheckPassword(txtPassword, lblError, password))
                 return;
-            }
             isLocked = false;
             txtPassword.Text = "";
             Hide();

@@ -75,14 +75,22 @@ namespace QuaneRen.MP2003.Globals.Forms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            if (txtPassword.Text == password)
-            {
+            if (CheckPassword(txtPassword, lblError, password))
                 DialogResult = DialogResult.OK;
-                return;
-            }
+        }
+
+        /// <summary>
+        /// True when the typed text equals the password; otherwise shows the error and selects the
+        /// text for another try.
+        /// </summary>
+        internal static bool CheckPassword(TextBox txtPassword, Label lblError, string password)
+        {
+            if (txtPassword.Text == password)
+                return true;
             lblError.Text = "Неверный пароль. Повторите ввод.";
             txtPassword.SelectAll();
             txtPassword.Focus();
+            return false;
         }
     }
 }
