@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using QuaneRen.Globals.Forms;
 using QuaneRen.MP2003.Globals;
@@ -13,8 +12,7 @@ namespace QuaneRen.MP2003.DataServer
     {
         private readonly TextBox ctlClientID = new TextBox();
         private readonly TextBox ctlSAreaID = new TextBox();
-        private readonly CheckBox ctlClientWorkBlocked = new CheckBox();
-        private readonly CheckBox ctlClientSyncBlocked = new CheckBox();
+        private readonly BlockedClientsAllForm blockTypeForm = new BlockedClientsAllForm();
 
         public BlockedClientsIDForm()
         {
@@ -31,31 +29,16 @@ namespace QuaneRen.MP2003.DataServer
             GroupBox groupBox = new GroupBox();
             groupBox.Text = "Блокировка";
             groupBox.SetBounds(12, 68, 280, 68);
-            ctlClientWorkBlocked.Text = "Блокировать работу";
+            // The boxes of BlockedClientsAllForm, whose ClientBlockType reads and sets them.
+            Control ctlClientWorkBlocked = blockTypeForm.Controls["ctlClientWorkBlocked"];
             ctlClientWorkBlocked.SetBounds(12, 18, 260, 20);
-            ctlClientSyncBlocked.Text = "Блокировать синхронизацию";
+            Control ctlClientSyncBlocked = blockTypeForm.Controls["ctlClientSyncBlocked"];
             ctlClientSyncBlocked.SetBounds(12, 42, 260, 20);
             groupBox.Controls.Add(ctlClientWorkBlocked);
             groupBox.Controls.Add(ctlClientSyncBlocked);
 
-            Button btnOk = new Button();
-            btnOk.Text = "OK";
-            btnOk.SetBounds(136, 148, 75, 23);
-            btnOk.Click += new EventHandler(btnOk_Click);
-            Button btnCancel = new Button();
-            btnCancel.Text = "Отмена";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.SetBounds(217, 148, 75, 23);
-
-            Controls.AddRange(new Control[] { lblClientID, ctlClientID, lblSAreaID, ctlSAreaID, groupBox, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(304, 183);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
+            Controls.AddRange(new Control[] { lblClientID, ctlClientID, lblSAreaID, ctlSAreaID, groupBox });
+            DialogLayout.Setup(this, "", 304, 183, btnOk_Click);
         }
 
         public int ClientID
@@ -72,20 +55,8 @@ namespace QuaneRen.MP2003.DataServer
 
         public BlockType ClientBlockType
         {
-            get
-            {
-                BlockType result = BlockType.Unblock;
-                if (ctlClientWorkBlocked.Checked)
-                    result |= BlockType.Work;
-                if (ctlClientSyncBlocked.Checked)
-                    result |= BlockType.Sync;
-                return result;
-            }
-            set
-            {
-                ctlClientWorkBlocked.Checked = (value & BlockType.Work) == BlockType.Work;
-                ctlClientSyncBlocked.Checked = (value & BlockType.Sync) == BlockType.Sync;
-            }
+            get { return blockTypeForm.ClientBlockType; }
+            set { blockTypeForm.ClientBlockType = value; }
         }
 
         public DialogResult Execute(string caption)

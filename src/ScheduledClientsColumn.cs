@@ -15,19 +15,19 @@ namespace QuaneRen.MP2003.DataServer
         internal static readonly ChannelType[] Channels = { ChannelType.Tcp, ChannelType.Udp, ChannelType.RAS, ChannelType.Shares, ChannelType.Multimap };
         internal static readonly string[] ChannelNames = { "TCP/IP", "UDP", "RAS", "Общие папки", "Multimap" };
 
-        internal static string GetChannelName(ChannelType channel)
+        /// <summary>The readable name of a stored channel; a value that names no channel stays as it is.</summary>
+        internal static object GetChannelName(object value)
         {
+            ChannelType channel;
+            if (value == DBNull.Value || !Enum.TryParse(Convert.ToString(value), true, out channel))
+                return value;
             int index = Array.IndexOf(Channels, channel);
             return index < 0 ? channel.ToString() : ChannelNames[index];
         }
 
         protected override object GetColumnValueAtRow(CurrencyManager source, int rowNum)
         {
-            object value = base.GetColumnValueAtRow(source, rowNum);
-            ChannelType channel;
-            if (value == DBNull.Value || !Enum.TryParse(Convert.ToString(value), true, out channel))
-                return value;
-            return GetChannelName(channel);
+            return GetChannelName(base.GetColumnValueAtRow(source, rowNum));
         }
     }
 }

@@ -3,6 +3,7 @@
 
 using System.Drawing;
 using System.Windows.Forms;
+using QuaneRen.MP2003.DataServer;
 
 namespace QuaneRen.Globals.Forms
 {
@@ -10,7 +11,6 @@ namespace QuaneRen.Globals.Forms
     {
         private ListView lvLicenses;
         private Label lblInfo;
-        private Button btnClose;
 
         public LicManagerExForm()
         {
@@ -21,7 +21,6 @@ namespace QuaneRen.Globals.Forms
         {
             lvLicenses = new ListView();
             lblInfo = new Label();
-            btnClose = new Button();
             SuspendLayout();
 
             lvLicenses.Columns.Add("Продукт", 200);
@@ -34,21 +33,8 @@ namespace QuaneRen.Globals.Forms
             lblInfo.Size = new Size(376, 20);
             lblInfo.Text = "Лицензии не установлены.";
 
-            btnClose.DialogResult = DialogResult.Cancel;
-            btnClose.Location = new Point(313, 168);
-            btnClose.Size = new Size(75, 25);
-            btnClose.Text = "Закрыть";
-
-            AcceptButton = btnClose;
-            CancelButton = btnClose;
-            ClientSize = new Size(400, 205);
-            Controls.AddRange(new Control[] { lvLicenses, lblInfo, btnClose });
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Менеджер лицензий";
+            Controls.AddRange(new Control[] { lvLicenses, lblInfo });
+            DialogLayout.Setup(this, "Менеджер лицензий", 400, 205, null);
             ResumeLayout(false);
         }
 

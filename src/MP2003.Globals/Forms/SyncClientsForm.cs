@@ -1,7 +1,7 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
+using QuaneRen.MP2003.DataServer;
 
 namespace QuaneRen.MP2003.Globals.Forms
 {
@@ -28,25 +28,8 @@ namespace QuaneRen.MP2003.Globals.Forms
             ctlClients.Columns.Add("Канал", 85);
             ctlClients.ItemChecked += new ItemCheckedEventHandler(ctlClients_ItemChecked);
 
-            Button btnOk = new Button();
-            btnOk.Text = "OK";
-            btnOk.DialogResult = DialogResult.OK;
-            btnOk.SetBounds(316, 264, 75, 23);
-            Button btnCancel = new Button();
-            btnCancel.Text = "Отмена";
-            btnCancel.DialogResult = DialogResult.Cancel;
-            btnCancel.SetBounds(397, 264, 75, 23);
-
-            Controls.AddRange(new Control[] { lblClients, ctlClients, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(484, 299);
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = false;
-            MinimizeBox = false;
-            ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Text = "Синхронизация клиентов";
+            Controls.AddRange(new Control[] { lblClients, ctlClients });
+            DialogLayout.Setup(this, "Синхронизация клиентов", 484, 299, null);
         }
 
         /// <summary>
@@ -63,7 +46,7 @@ namespace QuaneRen.MP2003.Globals.Forms
                     ListViewItem item = new ListViewItem(new string[] {
                         Convert.ToString(row[SyncConst.ScheduledClients.EntryName]),
                         Convert.ToString(row[SyncConst.ScheduledClients.ConnParam]),
-                        Convert.ToString(row[SyncConst.ScheduledClients.ChannelType]) });
+                        Convert.ToString(ScheduledClientsColumn.GetChannelName(row[SyncConst.ScheduledClients.ChannelType])) });
                     item.Tag = row;
                     item.Checked = Convert.ToBoolean(row[SyncConst.ScheduledClients.IsActive]);
                     ctlClients.Items.Add(item);
