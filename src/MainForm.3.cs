@@ -16,10 +16,6 @@ using System.Data.SqlClient;
 
 using QuaneRen.MP2003.Globals;
 
-
-
-
-
 namespace QuaneRen.MP2003.DataServer
 {
 	/// <summary>
