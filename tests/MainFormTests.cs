@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.Reflection;
 using System.Windows.Forms;
-using QuaneRen.Globals;
 using QuaneRen.MP2003.DataServer;
 using Xunit;
 
@@ -10,46 +8,24 @@ namespace DataServer.Tests
 {
     public class MainFormTests
     {
-        private static object Member(MainForm form, string name)
-        {
-            return typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-        }
-
-        private static void Call(MainForm form, string name, params object[] args)
-        {
-            typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-        }
-
         [Fact]
         public void MainFormStartsOnANewBaseAndFillsTheServerLog()
         {
-            using (new TestBase())
-            using (MessageBoxCatcher boxes = new MessageBoxCatcher())
+            using (MainFormHost host = new MainFormHost())
             {
-                MainForm form = new MainForm();
-                try
-                {
-                    Assert.Contains("Центральный офис", form.Text);
-                    // The form is not shown (its login would wait); the grid gets its handle here, as
-                    // Mono's DataGrid takes a current row only with one.
-                    DataGrid grid = (DataGrid)Member(form, "ctlDataServerLog");
-                    Assert.NotEqual(IntPtr.Zero, grid.Handle);
-                    ((TabControl)Member(form, "tabControlMain")).SelectedIndex = 4;
-                    Call(form, "RefreshLog");
+                Assert.Contains("Центральный офис", host.Form.Text);
+                // Mono's DataGrid takes a current row only with a handle.
+                DataGrid grid = host.Get<DataGrid>("ctlDataServerLog");
+                Assert.NotEqual(IntPtr.Zero, grid.Handle);
+                host.Get<TabControl>("tabControlMain").SelectedIndex = 4;
+                host.Call("RefreshLog");
 
-                    CurrencyManager rows = (CurrencyManager)form.BindingContext[grid.DataSource, grid.DataMember];
-                    bool started = false;
-                    foreach (DataRowView row in rows.List)
-                        started |= (string)row["EventData"] == CultureStrings.DataServerStarting;
-                    Assert.True(started);
-                    Assert.Empty(boxes.Texts);
-                }
-                finally
-                {
-                    Call(form, "MainForm_FormClosing", form, new FormClosingEventArgs(CloseReason.WindowsShutDown, false));
-                    form.Dispose();
-                    Log.ClearWritersList();
-                }
+                CurrencyManager rows = (CurrencyManager)host.Form.BindingContext[grid.DataSource, grid.DataMember];
+                bool started = false;
+                foreach (DataRowView row in rows.List)
+                    started |= (string)row["EventData"] == CultureStrings.DataServerStarting;
+                Assert.True(started);
+                Assert.Empty(host.Boxes.Texts);
             }
         }
     }
