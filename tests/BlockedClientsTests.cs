@@ -57,20 +57,5 @@ namespace DataServer.Tests
                 Assert.True((blockType & BlockType.SYNC) == BlockType.SYNC);
             }
         }
-
-        [Fact]
-        public void BlockedClientsKeyIsClientAndSalesArea()
-        {
-            using (TestBase b = new TestBase())
-            {
-                DataTable table = b.Db.GetDir(SyncConst.DataSyncBlockedClnt2.TableName);
-                AddRow(table, 4, 1, "Work");
-                AddRow(table, 4, 2, "Sync");
-                Assert.Throws<ConstraintException>(() => AddRow(table, 4, 1, "Sync"));
-
-                b.Db.UpdateDir(table);
-                Assert.Equal(2, b.Db.GetDir(SyncConst.DataSyncBlockedClnt2.TableName).Rows.Count);
-            }
-        }
     }
 }

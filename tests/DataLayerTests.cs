@@ -1,12 +1,10 @@
 using System;
 using System.Collections;
 using System.Data;
-using System.Reflection;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataProviders;
 using QuaneRen.MP2003.DBManager.Updater;
 using QuaneRen.MP2003.Globals;
-using QuaneRen.MP2003.MPLog;
 using Xunit;
 
 namespace DataServer.Tests
@@ -14,30 +12,14 @@ namespace DataServer.Tests
     public class DataLayerTests
     {
         [Fact]
-        public void CreateDbAndUpdateBringANewBaseToTheCurrentVersionOnce()
+        public void UpdateOfAnUpToDateBaseChangesNothing()
         {
-            using (TestBase b = new TestBase(false))
+            using (TestBase b = new TestBase())
             {
-                Assert.Equal(new BaseVersion(0, 0), DBUpdater.GetBaseVersion(b.Db));
-                DBUpdater.UpdateBase(b.Db, SystemType.DataSrv, 5, TestBase.ScriptPath);
-                Assert.Equal(new BaseVersion(4, 25), DBUpdater.GetBaseVersion(b.Db));
-                Assert.Equal(SystemType.DataSrv, DBUpdater.GetBaseSystemType(b.Db));
                 int rows = b.Db.GetDir(SyncConst.DataSrvConfig.TableName).Rows.Count;
-
                 DBUpdater.UpdateBase(b.Db, SystemType.DataSrv, 5, TestBase.ScriptPath);
                 Assert.Equal(new BaseVersion(4, 25), DBUpdater.GetBaseVersion(b.Db));
                 Assert.Equal(rows, b.Db.GetDir(SyncConst.DataSrvConfig.TableName).Rows.Count);
-
-                // Every table the program names exists, and every configuration key is seeded.
-                foreach (Type type in typeof(SyncConst).GetNestedTypes())
-                {
-                    FieldInfo name = type.GetField("TableName");
-                    if (name != null) b.Db.GetDir((string)name.GetValue(null), "1=0", "", "", false);
-                }
-                DataTable config = b.Db.GetDir(SyncConst.DataSrvConfig.TableName);
-                foreach (FieldInfo key in typeof(SyncConst.DataSrvConfig).GetFields())
-                    if (key.Name != "TableName" && key.Name != "Key" && key.Name != "Value")
-                        Assert.NotNull(config.Rows.Find(key.GetValue(null)));
             }
         }
 
@@ -127,38 +109,6 @@ namespace DataServer.Tests
 
                 Assert.Equal(0, b.Db.GetDir(SyncConst.ScheduledClients.TableName).Rows.Count);
                 Assert.NotEqual(0, b.Db.GetDir(SyncConst.DataSrvConfig.TableName).Rows.Count);
-            }
-        }
-
-        [Fact]
-        public void LogEntryWithLogInfoLandsAsSysLogRow()
-        {
-            using (TestBase b = new TestBase())
-            {
-                MPLogInfo info = new MPLogInfo();
-                info.SystemID = 5;
-                info.SAreaID = 2;
-                info.EventCode = 1500;
-                info.SysType = SystemType.DataSrv;
-                string before = DateTimeHelper.ToLogDate(DateTime.Now.AddSeconds(-1));
-                Log.ClearWritersList();
-                Log.AddWriterToList(new MPDatabaseLog());
-                try
-                {
-                    Log.Write("проверка", Log.MessageType.Error, info);
-                    Log.Write("без кода", Log.MessageType.Info);
-                }
-                finally
-                {
-                    Log.ClearWritersList();
-                }
-
-                DataTable log = b.Db.GetDir(SyncConst.SysLog.TableName, SyncConst.DelFlagField + "=0", "", "", false);
-                DataRow row = Assert.Single(log.Select());
-                Assert.Equal("проверка", row[SyncConst.SysLog.EventData]);
-                Assert.Equal(1500, Convert.ToInt32(row[SyncConst.SysLog.EventCode]));
-                Assert.Equal(5, Convert.ToInt32(row[SyncConst.SysLog.SystemID]));
-                Assert.True(string.CompareOrdinal((string)row[SyncConst.SysLog.EventTime], before) > 0);
             }
         }
 

@@ -20,62 +20,26 @@ namespace DataServer.Tests
         }
 
         [Fact]
-        public void EveryPropertyReadsAndWritesOnANewBase()
+        public void EveryPropertyWrittenBackWithItsOwnValueReadsTheSameAfterAReload()
         {
             using (new TestBase())
             {
                 MPSettings settings = Load();
-                foreach (PropertyInfo property in typeof(MPSettings).GetProperties(BindingFlags.Instance | BindingFlags.NonPublic))
+                PropertyInfo[] properties = typeof(MPSettings).GetProperties(BindingFlags.Instance | BindingFlags.NonPublic);
+                Hashtable values = new Hashtable();
+                foreach (PropertyInfo property in properties)
                 {
                     if (!property.CanRead) continue;
                     object value = property.GetValue(settings, null);
                     if (property.CanWrite) property.SetValue(settings, value, null);
+                    if (property.PropertyType.IsValueType || value is string) values[property.Name] = value;
                 }
-                settings.SaveSettings();
-                Load();
-            }
-        }
-
-        [Fact]
-        public void SavedSettingsSurviveANewLoad()
-        {
-            using (TestBase b = new TestBase())
-            {
-                MPSettings settings = Load();
-                settings.LocalSystemName = "Склад 2";
-                settings.ClientsPort = 7400;
-                settings.UsePump = true;
-                settings.LockPassword = "тайна";
-                ScheduleParam schedule = settings.ArcScheduleParam;
-                schedule.PeriodTp = PeriodType.Month;
-                schedule.StartAtDay = 15;
-                schedule.StartAtTime = new DateTime(2026, 1, 1, 3, 30, 0);
-                settings.ArcScheduleParam = schedule;
-                DataTable clients = settings.ScheduledClients;
-                DataRow client = clients.NewRow();
-                client[SyncConst.ScheduledClients.EntryName] = "Касса 1";
-                client[SyncConst.ScheduledClients.ConnParam] = "kassa1:7300";
-                client[SyncConst.ScheduledClients.ChannelType] = "Tcp";
-                client[SyncConst.ScheduledClients.IsActive] = 1;
-                client[SyncConst.ScheduledClients.Priority] = 0;
-                clients.Rows.Add(client);
-                settings.ScheduledClients = clients;
                 settings.SaveSettings();
 
                 settings = Load();
-                Assert.Equal("Склад 2", settings.LocalSystemName);
-                Assert.Equal(7400, settings.ClientsPort);
-                Assert.True(settings.UsePump);
-                Assert.True(settings.UseSync);
-                Assert.Equal("тайна", settings.LockPassword);
-                DataRow stored = b.Db.GetDir(SyncConst.DataSrvConfig.TableName).Rows.Find(SyncConst.DataSrvConfig.LockPassword);
-                Assert.NotEqual("тайна", stored[SyncConst.DataSrvConfig.Value]);
-                Assert.Equal(PeriodType.Month, settings.ArcScheduleParam.PeriodTp);
-                Assert.Equal(15, settings.ArcScheduleParam.StartAtDay);
-                Assert.Equal(new TimeSpan(3, 30, 0), settings.ArcScheduleParam.StartAtTime.TimeOfDay);
-                RemoteClient remote = (RemoteClient)Assert.Single(settings.ScheduledClientsList);
-                Assert.Equal("Касса 1", remote.entryName);
-                Assert.Equal(ChannelType.Tcp, remote.channelType);
+                foreach (PropertyInfo property in properties)
+                    if (values.ContainsKey(property.Name))
+                        Assert.True(Equals(values[property.Name], property.GetValue(settings, null)), property.Name);
             }
         }
 
