@@ -6,14 +6,16 @@ using System.Windows.Forms;
 using QuaneRen.Globals;
 using QuaneRen.MP2003.DataServer;
 using QuaneRen.MP2003.Globals;
+using QuaneRen.MP2003.Globals.Forms;
+using Xunit;
 
 namespace DataServer.Tests
 {
     /// <summary>
     /// The program's MainForm on a new base, with the settings a test gives stored first (rows of
-    /// DataSrvCfg, for example a sync port of its own). The form gets its handles but is not shown,
-    /// since its login would wait. Message boxes are caught; Dispose closes the form as Windows
-    /// shutdown does and drops the base.
+    /// DataSrvCfg, for example a sync port of its own). Its clients grid gets a handle; Show shows
+    /// the window and answers its login. Message boxes are caught; Dispose closes the form as
+    /// Windows shutdown does and drops the base.
     /// </summary>
     public sealed class MainFormHost : IDisposable
     {
@@ -32,7 +34,7 @@ namespace DataServer.Tests
                 Base.Db.UpdateDir(config);
                 Boxes = new MessageBoxCatcher();
                 Form = new MainForm();
-                // Mono's DataGrid takes a current row only with a handle (this makes the form's too).
+                // Mono's DataGrid takes a current row only with a handle.
                 Get<DataGrid>("ctlCurClients").Handle.ToString();
             }
             catch
@@ -50,6 +52,45 @@ namespace DataServer.Tests
         public object Call(string method, params object[] args)
         {
             return typeof(MainForm).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, args);
+        }
+
+        /// <summary>
+        /// Shows the window as the program's start does (its Invoke needs it), typing the password
+        /// into the login box and pressing OK as a user would.
+        /// </summary>
+        public void Show(string password)
+        {
+            using (Answer<PasswordForm>(login =>
+            {
+                ((TextBox)typeof(PasswordForm).GetField("txtPassword", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(login)).Text = password;
+                ((Button)login.AcceptButton).PerformClick();
+            }))
+            {
+                Form.Show();
+                Assert.True(WaitFor(() => Get<bool>("logonProceeded")));
+            }
+        }
+
+        /// <summary>
+        /// Runs the answer once on the first open form of type T: a timer of the UI thread, which
+        /// ticks inside the form's own loop, as MessageBoxCatcher does. Dispose stops it.
+        /// </summary>
+        public static System.Windows.Forms.Timer Answer<T>(Action<T> answer) where T : Form
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (!(form is T)) continue;
+                    timer.Stop();
+                    answer((T)form);
+                    return;
+                }
+            };
+            timer.Start();
+            return timer;
         }
 
         /// <summary>Handles the form's messages until done holds; false after the timeout.</summary>

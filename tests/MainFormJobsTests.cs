@@ -27,31 +27,6 @@ namespace DataServer.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        /// <summary>
-        /// Shows the form as the program's start does, answering its login box with the password
-        /// as a user would (a timer of the UI thread, which ticks inside the box's own loop).
-        /// </summary>
-        private static void Show(MainFormHost host, string password)
-        {
-            using (Timer login = new Timer())
-            {
-                login.Interval = 50;
-                login.Tick += delegate
-                {
-                    foreach (Form box in Application.OpenForms)
-                    {
-                        if (!(box is PasswordForm)) continue;
-                        Field<TextBox>(box, "txtPassword").Text = password;
-                        Field<Button>(box, "btnOK").PerformClick();
-                        break;
-                    }
-                };
-                login.Start();
-                host.Form.Show();
-                Assert.True(MainFormHost.WaitFor(() => Field<bool>(host.Form, "logonProceeded")));
-            }
-        }
-
         /// <summary>The page the web gate gives a GET on the port, or null when nothing answers.</summary>
         private static string Get(int port)
         {
@@ -100,7 +75,7 @@ namespace DataServer.Tests
         {
             using (MainFormHost host = new MainFormHost(SyncConst.DataSrvConfig.LockPassword, new Crypt().CryptValue("тайна")))
             {
-                Show(host, "тайна");
+                host.Show("тайна");
                 host.Call("btnLock_Click", null, None);
                 LockForm cover = host.Get<LockForm>("lockForm");
                 TextBox password = Field<TextBox>(cover, "txtPassword");
@@ -123,7 +98,7 @@ namespace DataServer.Tests
         {
             using (MainFormHost host = new MainFormHost(SyncConst.DataSrvConfig.UseWebGate, "1", SyncConst.DataSrvConfig.WebGatePort, "8183"))
             {
-                Show(host, "");
+                host.Show("");
                 Assert.NotNull(Get(8183));
                 host.Call("trayMenuItemExit_Click", null, None);
                 Assert.True(host.Form.IsDisposed);
@@ -209,7 +184,7 @@ namespace DataServer.Tests
             {
                 using (MainFormHost host = new MainFormHost(SyncConst.DataSrvConfig.UseWebGate, "1", SyncConst.DataSrvConfig.WebGatePort, "8184"))
                 {
-                    Show(host, "");
+                    host.Show("");
                     NotifyIcon tray = host.Get<NotifyIcon>("notifyIconMain");
                     Icon error = host.Get<Icon[]>("trayIcons")[2];
                     PictureBox status = host.Get<PictureBox>("statusIcon");
@@ -237,7 +212,7 @@ namespace DataServer.Tests
         {
             using (MainFormHost host = new MainFormHost(SyncConst.DataSrvConfig.SyncPort, "7383"))
             {
-                Show(host, "");
+                host.Show("");
                 host.Call("btnStart_Click", null, None);
                 Assert.True(new SyncManager().IsRunning);
 

@@ -46,36 +46,10 @@ namespace DataServer.Tests
             }
         }
 
-        /// <summary>
-        /// Runs the answer once on the first open form of type T: a timer of the UI thread, which
-        /// ticks inside the form's own loop, as MessageBoxCatcher does. Dispose stops it.
-        /// </summary>
-        private static Timer Answer<T>(Action<T> answer) where T : Form
-        {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (!(form is T)) continue;
-                    timer.Stop();
-                    answer((T)form);
-                    return;
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
-        /// <summary>
-        /// Shows the window, logs in with the empty password of a new base and starts the service
-        /// (the form's Invoke needs the window).
-        /// </summary>
+        /// <summary>Shows the window, logs in with the empty password of a new base and starts the service.</summary>
         private static void ShowAndStart(MainFormHost host)
         {
-            using (Answer<PasswordForm>(login => ((Button)login.AcceptButton).PerformClick()))
-                host.Form.Show();
+            host.Show("");
             host.Call("btnStart_Click", null, EventArgs.Empty);
         }
 
@@ -176,7 +150,7 @@ namespace DataServer.Tests
                 {
                     WaitForTerminals(host, 1);
                     // In the open dialog, tick the second client and press OK.
-                    using (Answer<SyncClientsForm>(dialog =>
+                    using (MainFormHost.Answer<SyncClientsForm>(dialog =>
                     {
                         ListView list = (ListView)typeof(SyncClientsForm).GetField("ctlClients", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
                         list.Items[1].Checked = true;
