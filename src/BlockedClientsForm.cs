@@ -315,7 +315,7 @@ namespace QuaneRen.MP2003.DataServer
 				if(key == null)
 					continue;
 				
-				bool bIsInBlockedList = clientsBlocked.Select(string.Format("{0} = {1}", SyncConst.DataSyncBlockedClnt2.ClientID, key.ClientID)).Length != 0;
+				bool bIsInBlockedList = clientsBlocked.Select(string.Format("{0} = {1} AND {2} = {3}", SyncConst.DataSyncBlockedClnt2.ClientID, key.ClientID, SyncConst.DataSyncBlockedClnt2.SAreaID, key.SAreaID)).Length != 0;
 				if(bIsInBlockedList)
 					continue;
 				

@@ -98,6 +98,7 @@ namespace QuaneRen.MP2003.DataServer
 			// 
 			// btnCancel
 			// 
+			this.btnCancel.CausesValidation = false;
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
 			resources.ApplyResources(this.btnCancel, "btnCancel");
 			this.btnCancel.Name = "btnCancel";

@@ -838,7 +838,7 @@ namespace QuaneRen.MP2003.DataServer
                     }
                 }
                 if (rebindGrid) ctlCurClients.DataSource = tblClients;
-                if (tblClients.Rows.Count == 0)
+                if (tblClients.DefaultView.Count == 0)
                 {
                     ctlClientWorkBlocked.Enabled = false;
                     ctlClientSyncBlocked.Enabled = false;

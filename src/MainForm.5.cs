@@ -155,6 +155,12 @@ namespace QuaneRen.MP2003.DataServer
                         // finish.
                         this.Invoke(onCleaningMessage);
                     }
+                    else
+                    {
+                        // A window missed while the service was stopped or a cleaning ran moves
+                        // on to the next scheduled time.
+                        this.RecalculateNextCleaningTime();
+                    }
 				}
                 catch (ThreadAbortException)
                 {
@@ -740,6 +746,7 @@ namespace QuaneRen.MP2003.DataServer
                     return;
                 }
 
+                this.isCleanerTerminated = false;
                 this.baseCleanerThread = new Thread(new ThreadStart(this.CleanerObserver));
                 this.baseCleanerThread.IsBackground = true;
 				this.baseCleanerThread.Start();

@@ -2812,7 +2812,7 @@ namespace QuaneRen.MP2003.DataServer
 				return;
 			}
 
-			short val = Convert.ToInt16(ctlWaitBeforeConnect.Text);
+			int val = Convert.ToInt32(ctlWaitBeforeConnect.Text);
 
 			// The accepted range is 0 to 600 inclusive. That range also fits the UInt16 conversion
 			// used when saving.
@@ -2890,7 +2890,7 @@ namespace QuaneRen.MP2003.DataServer
 				// Параметр конфигурации - кол-во квантов бинарных данных 
 				// - может быть пустой если не используем
 				if(key == SyncConst.DataSyncServerConfig.DataQuantBinary && string.IsNullOrEmpty(val))
-					return true;
+					continue;
 
 				if(!StringHelper.IsNumeric(val))
 				{
@@ -2902,7 +2902,7 @@ namespace QuaneRen.MP2003.DataServer
 				int num = Convert.ToInt32(row[SyncConst.DataSyncServerConfig.Value]);
 
 				if (num == 0 && key == SyncConst.DataSyncServerConfig.DataQuantBinary)
-					return true;
+					continue;
 
 				if(num <= 0)
 				{
@@ -2932,7 +2932,7 @@ namespace QuaneRen.MP2003.DataServer
 				// Параметр конфигурации - кол-во квантов бинарных данных 
 				// - может быть пустой если не используем
 				if(key == SyncConst.DataPumpConfig.DataQuantBinary && string.IsNullOrEmpty(val))
-					return true;
+					continue;
 
 				if(!StringHelper.IsNumeric(val))
 				{
@@ -2944,7 +2944,7 @@ namespace QuaneRen.MP2003.DataServer
 				int num = Convert.ToInt32(row[SyncConst.DataPumpConfig.Value]);
 
 				if (num == 0 && key == SyncConst.DataSyncServerConfig.DataQuantBinary)
-					return true;
+					continue;
 
 				// Packet interval and folder packet limit may be zero; they are only required not
 				// to be negative.
@@ -2987,7 +2987,7 @@ namespace QuaneRen.MP2003.DataServer
 				// Параметр конфигурации - кол-во квантов бинарных данных 
 				// - может быть пустой если не используем
 				if(key == SyncConst.SAreaMgrPumpConfig.DataQuantBinary && string.IsNullOrEmpty(val))
-					return true;
+					continue;
 
 				if(!StringHelper.IsNumeric(val))
 				{
@@ -2999,7 +2999,7 @@ namespace QuaneRen.MP2003.DataServer
 				int num = Convert.ToInt32(row[SyncConst.SAreaMgrPumpConfig.Value]);
 
 				if (num == 0 && key == SyncConst.DataSyncServerConfig.DataQuantBinary)
-					return true;
+					continue;
 
 				if(num <= 0)
 				{

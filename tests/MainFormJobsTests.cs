@@ -17,7 +17,7 @@ using Xunit;
 
 namespace DataServer.Tests
 {
-    /// <summary>Jobs 9, 11 and 15 to 18 of DESIGN 7, on the program's MainForm.</summary>
+    /// <summary>Jobs 8 (the schedule), 9, 11 and 15 to 18 of DESIGN 7, on the program's MainForm.</summary>
     public class MainFormJobsTests
     {
         private static readonly EventArgs None = EventArgs.Empty;
@@ -204,6 +204,29 @@ namespace DataServer.Tests
             finally
             {
                 busy.Stop();
+            }
+        }
+
+        [Fact]
+        public void AMissedCleaningTimeMovesOnAlsoAfterTheCleanerIsStartedAgain()
+        {
+            using (MainFormHost host = new MainFormHost(SyncConst.DataSrvConfig.SyncPort, "7385"))
+            {
+                host.Show("");
+                host.Call("btnStart_Click", null, None);
+                FieldInfo next = typeof(MainForm).GetField("nextCleaningTime", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int start = 0; start < 2; start++)
+                {
+                    if (start == 1)
+                    {
+                        host.Call("StopBaseCleaner");
+                        host.Call("StartBaseCleaner");
+                        System.Threading.Thread.Sleep(500);
+                    }
+                    // A time 20 minutes ago: past the 10-minute window, as after a stopped service.
+                    next.SetValue(host.Form, DateTime.Now.AddMinutes(-20));
+                    Assert.True(MainFormHost.WaitFor(() => (DateTime)next.GetValue(host.Form) > DateTime.Now));
+                }
             }
         }
 

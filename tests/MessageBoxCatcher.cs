@@ -13,6 +13,8 @@ namespace DataServer.Tests
     {
         public readonly List<string> Texts = new List<string>();
         private readonly Timer timer = new Timer();
+        // A box that a tick closes before it is shown stays open for the next tick: kept once.
+        private readonly List<Form> seen = new List<Form>();
 
         public MessageBoxCatcher()
         {
@@ -24,7 +26,11 @@ namespace DataServer.Tests
                 foreach (Form box in open)
                 {
                     if (box.GetType().Name != "MessageBoxForm") continue;
-                    Texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    if (!seen.Contains(box))
+                    {
+                        seen.Add(box);
+                        Texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    }
                     box.Close();
                 }
             };

@@ -15,7 +15,7 @@ using Xunit;
 namespace DataServer.Tests
 {
     /// <summary>
-    /// The service jobs of the main window (DESIGN.md §7: 2, 3, 4, 10, 14) on the sync stand-in,
+    /// The service jobs of the main window (DESIGN.md §7: 2, 3, 4, 6, 10, 14) on the sync stand-in,
     /// with real TCP terminals. Each test has sync ports of its own.
     /// </summary>
     public class ServiceJobsTests
@@ -26,11 +26,11 @@ namespace DataServer.Tests
             private readonly TcpClient client = new TcpClient();
             private readonly StreamReader reader;
 
-            public Terminal(int port, int systemID)
+            public Terminal(int port, int systemID, int salesArea = 1)
             {
                 client.Connect("127.0.0.1", port);
                 client.ReceiveTimeout = 5000;
-                byte[] line = Encoding.UTF8.GetBytes(systemID + ";1;0;Касса " + systemID + ";Кассир;Готова\n");
+                byte[] line = Encoding.UTF8.GetBytes(systemID + ";" + salesArea + ";0;Касса " + systemID + ";Кассир;Готова\n");
                 client.GetStream().Write(line, 0, line.Length);
                 reader = new StreamReader(client.GetStream(), Encoding.UTF8);
             }
@@ -112,6 +112,40 @@ namespace DataServer.Tests
                     string list = "SERVER_BROADCAST " + SyncCommands.DATA_BLOCKED_CLIENTS + "=" + clicked + ":1:Work";
                     Assert.Equal(list, first.ReadLine());
                     Assert.Equal(list, second.ReadLine());
+                }
+            }
+        }
+
+        [Fact]
+        public void AddAllOfTheBlockedClientsDialogAddsAClientBlockedInAnotherSalesArea()
+        {
+            using (MainFormHost host = new MainFormHost("SyncPort", "41529"))
+            {
+                DataTable blocked = host.Base.Db.GetDir(SyncConst.DataSyncBlockedClnt2.TableName);
+                DataRow row = blocked.NewRow();
+                row[SyncConst.DataSyncBlockedClnt2.ClientID] = 12;
+                row[SyncConst.DataSyncBlockedClnt2.SAreaID] = 1;
+                row[SyncConst.DataSyncBlockedClnt2.BlockType] = "Work";
+                blocked.Rows.Add(row);
+                host.Base.Db.UpdateDir(blocked);
+
+                ShowAndStart(host);
+                using (new Terminal(41529, 12, 1))
+                using (new Terminal(41529, 12, 2))
+                {
+                    WaitForTerminals(host, 2);
+                    // Add all, OK in the block-type dialog, then OK in the blocked clients dialog.
+                    using (MainFormHost.Answer<BlockedClientsAllForm>(dialog =>
+                        ((Button)typeof(BlockedClientsAllForm).GetField("btnOk", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick()))
+                    using (MainFormHost.Answer<BlockedClientsForm>(dialog =>
+                    {
+                        typeof(BlockedClientsForm).GetMethod("btnAddAll_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                        ((Button)dialog.AcceptButton).PerformClick();
+                    }))
+                        host.Call("menuBlockedClients_Click", null, EventArgs.Empty);
+
+                    Assert.Empty(host.Boxes.Texts);
+                    Assert.NotNull(host.Base.Db.GetDir(SyncConst.DataSyncBlockedClnt2.TableName).Rows.Find(new object[] { 12, 2 }));
                 }
             }
         }

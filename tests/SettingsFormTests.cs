@@ -24,8 +24,9 @@ namespace DataServer.Tests
 
         /// <summary>
         /// Opens the dialog through Execute on the settings of the test base, runs act on it once it
-        /// is shown, then closes it if it is still open (as the title-bar X does). The texts of the
-        /// message boxes that came up are returned.
+        /// is shown, then closes it if it is still open with the Cancel result (Mono refuses a plain
+        /// Close while a grid holds an invalid value). The texts of the message boxes that came up
+        /// are returned.
         /// </summary>
         private static List<string> Run(Action<SettingsForm> act, out DialogResult result)
         {
@@ -42,7 +43,7 @@ namespace DataServer.Tests
                     actor.Stop();
                     try { act(form); }
                     catch (Exception ex) { failure = ex; }
-                    if (form.Visible) form.Close();
+                    if (form.Visible) form.DialogResult = DialogResult.Cancel;
                 };
                 actor.Start();
                 result = form.Execute(settings);
@@ -116,8 +117,24 @@ namespace DataServer.Tests
                         Get<CheckBox>(form, "ctlUseDataPump").Checked = true;
                         SetText(form, "ctlMaskPath", "");
                     },
+                    delegate (SettingsForm form)
+                    {
+                        // An empty binary packet size is allowed; the rows after it are still checked.
+                        Get<CheckBox>(form, "ctlUseDataPump").Checked = true;
+                        SetText(form, "ctlMaskPath", "/tmp/pump.msk");
+                        ComboBox profile = Get<ComboBox>(form, "ctlPumpProfile");
+                        profile.SelectedValue = SyncConst.UserSyncProfileID;
+                        typeof(SettingsForm).GetMethod("ctlPumpProfile_SelectionChangeCommitted", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { profile, EventArgs.Empty });
+                        DataGrid grid = Get<DataGrid>(form, "ctlPumpParams");
+                        foreach (DataRowView row in (DataView)((CurrencyManager)form.BindingContext[grid.DataSource, grid.DataMember]).List)
+                        {
+                            if ((string)row[SyncConst.DataPumpConfig.Key] == SyncConst.DataPumpConfig.DataQuantBinary) row[SyncConst.DataPumpConfig.Value] = "";
+                            if ((string)row[SyncConst.DataPumpConfig.Key] == SyncConst.DataPumpConfig.ReplyTimeout) row[SyncConst.DataPumpConfig.Value] = "abc";
+                        }
+                    },
                 };
-                string[] warnings = { CultureStrings.SystemNameEmpty, CultureStrings.SyncPortsEqual, CultureStrings.MaskEmpty };
+                string[] warnings = { CultureStrings.SystemNameEmpty, CultureStrings.SyncPortsEqual, CultureStrings.MaskEmpty,
+                    string.Format(CultureStrings.ValueMustBeNumeric2, CultureStrings.ReplyTimeoutParamName) };
                 for (int i = 0; i < cases.Length; i++)
                 {
                     DialogResult result;
