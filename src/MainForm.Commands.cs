@@ -195,7 +195,7 @@ namespace QuaneRen.MP2003.DataServer
         /// </summary>
         private void MainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            if (appClosedByUser || closedByDbChange || e.CloseReason == CloseReason.WindowsShutDown)
+            if (appClosedByUser || closedForRestart || e.CloseReason == CloseReason.WindowsShutDown)
             {
                 Log.Write(CultureStrings.DataServerStopping, Log.MessageType.Information24, MPLogInfoHolder.GetLogInfo(LogEventCodes.DataServer.StartStopService));
 
@@ -270,7 +270,7 @@ namespace QuaneRen.MP2003.DataServer
         {
             // On autorun the password prompt is skipped and the form starts minimized out of the
             // taskbar, with logon counted as done so a later restore locks the window.
-            if (autorurunService)
+            if (autorunService)
             {
                 // Hidden as the tray's Minimize does: on Mono, ShowInTaskbar recreates the window,
                 // which a window manager then maps again as an unpainted frame.

@@ -235,7 +235,7 @@ namespace QuaneRen.MP2003.DataServer
             this.tabControlMain.ImageList = this.MainTabsImgList;
             this.tabControlMain.Name = "tabControlMain";
             this.tabControlMain.SelectedIndex = 0;
-            this.tabControlMain.SelectedIndexChanged += new System.EventHandler(this.tabControl1_SelectedIndexChanged);
+            this.tabControlMain.SelectedIndexChanged += new System.EventHandler(this.tabControlMain_SelectedIndexChanged);
             // 
             // tabClient
             // 
@@ -327,7 +327,7 @@ namespace QuaneRen.MP2003.DataServer
             // 
             resources.ApplyResources(this.ctlClient2ServerBlocked, "ctlClient2ServerBlocked");
             this.ctlClient2ServerBlocked.Name = "ctlClient2ServerBlocked";
-            this.ctlClient2ServerBlocked.CheckStateChanged += new System.EventHandler(this.ctlClient2ServerBlocked_CheckedChanged);
+            this.ctlClient2ServerBlocked.CheckStateChanged += new System.EventHandler(this.ctlClient2ServerBlocked_CheckStateChanged);
             // 
             // ctlServer2ClientBlocked
             // 

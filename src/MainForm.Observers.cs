@@ -86,7 +86,7 @@ namespace QuaneRen.MP2003.DataServer
 		void NotifyObserver()
 		{
             // Miss first blink step because it's identical to Stopped status 
-            bool st = false; 
+            bool isErrorBlinkStep = false; 
             while(!isNotifyTerminated)
 			{
 				try
@@ -95,8 +95,8 @@ namespace QuaneRen.MP2003.DataServer
 
                     BlinkMessage onBlinkMessage = new BlinkMessage(OnNotifyObserver);
                     // Invoke is used because the icon and tooltip belong to the UI thread.
-                    this.Invoke(onBlinkMessage, new object[] { st });
-                    st = !st;
+                    this.Invoke(onBlinkMessage, new object[] { isErrorBlinkStep });
+                    isErrorBlinkStep = !isErrorBlinkStep;
 				}
                 catch (ThreadAbortException)
                 {
@@ -477,8 +477,8 @@ namespace QuaneRen.MP2003.DataServer
                     return;
                 }
 
-                CurrencyManager table = (CurrencyManager)this.BindingContext[this.ctlSyncLog.DataSource, this.ctlSyncLog.DataMember];
-                DataView view = (DataView)table.List;
+                CurrencyManager cm = (CurrencyManager)this.BindingContext[this.ctlSyncLog.DataSource, this.ctlSyncLog.DataMember];
+                DataView view = (DataView)cm.List;
                 if (view == null) return;
                 // The current row number can run past the end of the view while the view is being
                 // refilled.
@@ -517,8 +517,8 @@ namespace QuaneRen.MP2003.DataServer
                     return;
                 }
 
-                CurrencyManager table = (CurrencyManager)this.BindingContext[this.ctlPumpLog.DataSource, this.ctlPumpLog.DataMember];
-                DataView view = (DataView)table.List;
+                CurrencyManager cm = (CurrencyManager)this.BindingContext[this.ctlPumpLog.DataSource, this.ctlPumpLog.DataMember];
+                DataView view = (DataView)cm.List;
                 if (view == null) return;
                 if (this.ctlPumpLog.CurrentCell.RowNumber > view.Count - 1) return;
                 DataRowView curRow = view[this.ctlPumpLog.CurrentCell.RowNumber];
@@ -546,8 +546,8 @@ namespace QuaneRen.MP2003.DataServer
                     return;
                 }
 
-                CurrencyManager table = (CurrencyManager)this.BindingContext[this.ctlSAMgrPumpLog.DataSource, this.ctlSAMgrPumpLog.DataMember];
-                DataView view = (DataView)table.List;
+                CurrencyManager cm = (CurrencyManager)this.BindingContext[this.ctlSAMgrPumpLog.DataSource, this.ctlSAMgrPumpLog.DataMember];
+                DataView view = (DataView)cm.List;
                 if (view == null) return;
                 if (this.ctlSAMgrPumpLog.CurrentCell.RowNumber > view.Count - 1) return;
                 DataRowView curRow = view[this.ctlSAMgrPumpLog.CurrentCell.RowNumber];
@@ -588,8 +588,8 @@ namespace QuaneRen.MP2003.DataServer
                     return;
                 }
 
-                CurrencyManager table = (CurrencyManager)this.BindingContext[this.ctlDataServerLog.DataSource, this.ctlDataServerLog.DataMember];
-                DataView view = (DataView)table.List;
+                CurrencyManager cm = (CurrencyManager)this.BindingContext[this.ctlDataServerLog.DataSource, this.ctlDataServerLog.DataMember];
+                DataView view = (DataView)cm.List;
                 if (view == null) return;
                 if (this.ctlDataServerLog.CurrentCell.RowNumber > view.Count - 1) return;
                 DataRowView curRow = view[this.ctlDataServerLog.CurrentCell.RowNumber];
@@ -941,12 +941,12 @@ namespace QuaneRen.MP2003.DataServer
             {
                 if (this.mpSettings == null) return;
                 
-                lock (this.reconnectSrv)
+                lock (this.reconnectForm)
                 {
                     // A reconnect that is already running is not started a second time.
-                    if (this.reconnectSrv.IsRunning) return;
+                    if (this.reconnectForm.IsRunning) return;
                     
-                    this.reconnectSrv.Execute(this.mpSettings.DBAccessor, 0, this, true);
+                    this.reconnectForm.Execute(this.mpSettings.DBAccessor, 0, this, true);
                 }
             }
             catch(Exception e)

@@ -31,12 +31,7 @@ namespace QuaneRen.MP2003.DataServer
 			// the table.
 			if (!mpSettings.UsePump) return null;
         
-			Hashtable usedSettings = new Hashtable();
-        
-			// The new Hashtable above is discarded; from here on the method writes into the
-			// PumpDBParam table itself, so every key set below lands in that object and is seen by
-			// anyone else holding it.
-			usedSettings = mpSettings.PumpDBParam;
+			Hashtable usedSettings = mpSettings.PumpDBParam;
 			usedSettings[DBConst.MaskFileName] = mpSettings.PumpMask;
 			usedSettings[DBConst.PumpUpdateType] = mpSettings.PumpDirUpdateType;
 			usedSettings[DBConst.PumpPingTime] = mpSettings.PumpPingTime;
@@ -163,11 +158,7 @@ namespace QuaneRen.MP2003.DataServer
 				return null;
 			}
 
-			Hashtable usedSettings = new Hashtable();
-
-			// The method writes into SAreaMgrDBParam itself rather than a copy, so the keys set
-			// below stay in that table after the call.
-			usedSettings = mpSettings.SAreaMgrDBParam;
+			Hashtable usedSettings = mpSettings.SAreaMgrDBParam;
 			// The mask file is always SAreaMgr.msk in the application start folder, not a
 			// configured path.
 			usedSettings[DBConst.MaskFileName] = Application.StartupPath + System.IO.Path.DirectorySeparatorChar + "SAreaMgr.msk";
@@ -478,9 +469,9 @@ namespace QuaneRen.MP2003.DataServer
 			// as any other code that locks on this control.
 			lock(ctlSyncLog)
 			{
-				CurrencyManager CMLineViolation = (CurrencyManager)BindingContext[ctlSyncLog.DataSource, ctlSyncLog.DataMember];
+				CurrencyManager cm = (CurrencyManager)BindingContext[ctlSyncLog.DataSource, ctlSyncLog.DataMember];
                 
-				DataView dv = (DataView)CMLineViolation.List; 
+				DataView dv = (DataView)cm.List; 
 				// The row is read through the grid's own binding view, so RowNum indexes the view
 				// as currently sorted and filtered, not the underlying table. A null EventCode
 				// converts to 0 and gives a white row.
@@ -517,9 +508,9 @@ namespace QuaneRen.MP2003.DataServer
 
 			lock(ctlPumpLog)
 			{
-				CurrencyManager CMLineViolation = (CurrencyManager)BindingContext[ctlPumpLog.DataSource, ctlPumpLog.DataMember];
+				CurrencyManager cm = (CurrencyManager)BindingContext[ctlPumpLog.DataSource, ctlPumpLog.DataMember];
                 
-				DataView dv = (DataView)CMLineViolation.List; 
+				DataView dv = (DataView)cm.List; 
 				int evCode = Convert.ToInt32(dv[e.RowNum][SyncConst.SysLog.EventCode]);
 
 				// Checkout exchange log codes: 1100 to 1299 are warnings and 900 to 1099 are
@@ -552,9 +543,9 @@ namespace QuaneRen.MP2003.DataServer
 
             lock (ctlSAMgrPumpLog)
 			{
-				CurrencyManager CMLineViolation = (CurrencyManager)BindingContext[ctlSAMgrPumpLog.DataSource, ctlSAMgrPumpLog.DataMember];
+				CurrencyManager cm = (CurrencyManager)BindingContext[ctlSAMgrPumpLog.DataSource, ctlSAMgrPumpLog.DataMember];
                 
-				DataView dv = (DataView)CMLineViolation.List; 
+				DataView dv = (DataView)cm.List; 
 				int evCode = Convert.ToInt32(dv[e.RowNum][SyncConst.SysLog.EventCode]);
 
 				// Store-floor manager log codes: 2300 to 2499 are warnings and 2100 to 2299 are
@@ -587,9 +578,9 @@ namespace QuaneRen.MP2003.DataServer
 
 			lock(ctlDataServerLog)
 			{
-				CurrencyManager CMLineViolation = (CurrencyManager)BindingContext[ctlDataServerLog.DataSource, ctlDataServerLog.DataMember];
+				CurrencyManager cm = (CurrencyManager)BindingContext[ctlDataServerLog.DataSource, ctlDataServerLog.DataMember];
                 
-				DataView dv = (DataView)CMLineViolation.List; 
+				DataView dv = (DataView)cm.List; 
 				int evCode = Convert.ToInt32(dv[e.RowNum][SyncConst.SysLog.EventCode]);
 
 				// Server log codes: 1700 to 1899 are warnings and 1500 to 1699 are errors;

@@ -139,9 +139,9 @@ namespace QuaneRen.MP2003.DataServer
 		{
 			Log.ClearWritersList();
 
-			FileLog fileW = new FileLog(mpSettings.FileLogSizeInBytes);
-			fileW.LogSavePeriodDays = mpSettings.LogClearPeriod;
-			Log.AddWriterToList(fileW);
+			FileLog fileLog = new FileLog(mpSettings.FileLogSizeInBytes);
+			fileLog.LogSavePeriodDays = mpSettings.LogClearPeriod;
+			Log.AddWriterToList(fileLog);
 			Log.AddWriterToList(new MPDatabaseLog());
 			
 			lock (mpSettings) 
@@ -439,12 +439,12 @@ namespace QuaneRen.MP2003.DataServer
 				int MaxPoolSize = mpSettings.LocalDBMaxPoolSize;
 				string prevSalesArea;
 
-				SettingsForm settingsF = new SettingsForm();
+				SettingsForm settingsForm = new SettingsForm();
 				DialogResult dr;
 				do
 				{
 					prevSalesArea = mpSettings.SalesArea;
-					dr = settingsF.Execute(mpSettings);
+					dr = settingsForm.Execute(mpSettings);
 
 					if (dr == DialogResult.Cancel)
 					{
@@ -515,9 +515,8 @@ namespace QuaneRen.MP2003.DataServer
 			}
 			catch (Exception exc)
 			{
-				string message = CultureStrings.UnknownError;
 				Log.Write(exc, MPLogInfoHolder.GetLogInfo(LogEventCodes.DataServer.Custom));
-				MPMessage.ShowErrorEx(message, exc);
+				MPMessage.ShowErrorEx(CultureStrings.UnknownError, exc);
 			}
 		}
 
@@ -525,7 +524,7 @@ namespace QuaneRen.MP2003.DataServer
 		{
 			Log.Write(CultureStrings.Rebooting, Log.MessageType.Info, MPLogInfoHolder.GetLogInfo(LogEventCodes.DataServer.StopApp));
 
-			closedByDbChange = true;
+			closedForRestart = true;
 			
 			// Not disabled before closing: Mono ignores Close on a disabled form.
 			Close();
@@ -657,7 +656,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					// Errors are logged either way; while reconnection is in progress they are
 					// logged with this form as the source.
-					if (reconnectSrv.IsRunning)
+					if (reconnectForm.IsRunning)
 					{
 						Log.Write(exc, this);
 					}
@@ -675,36 +674,33 @@ namespace QuaneRen.MP2003.DataServer
 
 		private void PrepareDataSyncReport()
 		{
-			DataColumn column = null;
-
 			tblSyncLog = new DataTable(SyncConst.SysLog.TableName);
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.SystemID, typeof(int));
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.SAreaID, typeof(int));
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
-			column = tblSyncLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.SystemID, typeof(int));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.SAreaID, typeof(int));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
+			tblSyncLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
 			
 			ctlSyncLog.DataSource = tblSyncLog;			
 
-			// Index 1 is the default log filter chosen before the first refresh.
-			ctlSyncLogFilterType.SelectedIndex = 1;
+			// The filter is the default log filter chosen before the first refresh.
+			ctlSyncLogFilterType.SelectedIndex = (int)SyncLogFilterType.Filter;
 			UpdateDataSyncLogControls();
 		}
 
 		private void PrepareClientsListReport()
 		{
-			DataColumn column = null;
 			tblClients = new DataTable("ClientsList");
 
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.SystemID, typeof(int));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.SalesArea, typeof(string));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.SalesAreaRequest, typeof(string));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.SystemName, typeof(string));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.CashierName, typeof(string));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.StatusText, typeof(string));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.Locked, typeof(bool));
-			column = tblClients.Columns.Add(SyncConst.ClientInfo.SyncBlocked, typeof(bool));
+			tblClients.Columns.Add(SyncConst.ClientInfo.SystemID, typeof(int));
+			tblClients.Columns.Add(SyncConst.ClientInfo.SalesArea, typeof(string));
+			tblClients.Columns.Add(SyncConst.ClientInfo.SalesAreaRequest, typeof(string));
+			tblClients.Columns.Add(SyncConst.ClientInfo.SystemName, typeof(string));
+			tblClients.Columns.Add(SyncConst.ClientInfo.CashierName, typeof(string));
+			tblClients.Columns.Add(SyncConst.ClientInfo.StatusText, typeof(string));
+			tblClients.Columns.Add(SyncConst.ClientInfo.Locked, typeof(bool));
+			tblClients.Columns.Add(SyncConst.ClientInfo.SyncBlocked, typeof(bool));
 			// The key is SystemID plus SalesArea, so one terminal can have one row per sales area.
 			// A second row with the same pair is rejected by the table.
 			tblClients.PrimaryKey = new DataColumn[]
@@ -721,36 +717,33 @@ namespace QuaneRen.MP2003.DataServer
 
 		private void PreparePumpSyncReport()
 		{
-			DataColumn column = null;
 			tblPumpLog = new DataTable(SyncConst.SysLog.TableName);
-			column = tblPumpLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
-			column = tblPumpLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
-			column = tblPumpLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
-			column = tblPumpLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
+			tblPumpLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
+			tblPumpLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
+			tblPumpLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
+			tblPumpLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
 			
 			ctlPumpLog.DataSource = tblPumpLog;
 		}
 
 		private void PrepareSAMgrPumpSyncReport()
 		{
-			DataColumn column = null;
 			tblSAMgrPumpLog = new DataTable(SyncConst.SysLog.TableName);
-			column = tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
-			column = tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
-			column = tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
-			column = tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
+			tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
+			tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
+			tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
+			tblSAMgrPumpLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
 			
 			ctlSAMgrPumpLog.DataSource = tblSAMgrPumpLog;
 		}
 
 		private void PrepareServerSyncReport()
 		{
-			DataColumn column = null;
 			tblSrvLog = new DataTable(SyncConst.SysLog.TableName);
-			column = tblSrvLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
-			column = tblSrvLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
-			column = tblSrvLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
-			column = tblSrvLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
+			tblSrvLog.Columns.Add(SyncConst.SysLog.EventTime, typeof(string));
+			tblSrvLog.Columns.Add(SyncConst.SysLog.EventCode, typeof(int));
+			tblSrvLog.Columns.Add(SyncConst.SysLog.EventData, typeof(string));
+			tblSrvLog.Columns.Add(SyncConst.SysLog.Seq, typeof(string));
 
 			ctlDataServerLog.DataSource = tblSrvLog;
 

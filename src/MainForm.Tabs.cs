@@ -388,7 +388,7 @@ namespace QuaneRen.MP2003.DataServer
 
 
         // Смена закладки
-        private void tabControl1_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void tabControlMain_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             // Only a TabControl sender triggers a refresh. The wait cursor is restored in finally,
             // even if the refresh throws.
@@ -564,7 +564,7 @@ namespace QuaneRen.MP2003.DataServer
         }
 
         // Клиент-сервер блокирован/разблокирован
-        private void ctlClient2ServerBlocked_CheckedChanged(object sender, System.EventArgs e)
+        private void ctlClient2ServerBlocked_CheckStateChanged(object sender, System.EventArgs e)
         {
             mpSettings.Client2ServerSyncBlocked = ctlClient2ServerBlocked.Checked;
             mpSettings.SaveSettings();
@@ -741,7 +741,7 @@ namespace QuaneRen.MP2003.DataServer
 					// Обработка только для основного сервера данных
 					return;
 				}
-                if (reconnectSrv.IsRunning)
+                if (reconnectForm.IsRunning)
                 {
                   // Не обновлять список клиентов, если переключаемся
                   return;
@@ -858,7 +858,7 @@ namespace QuaneRen.MP2003.DataServer
             catch (Exception ex)
             {
                 // During a server switch, errors are logged without the internal-error event code.
-                if (reconnectSrv.IsRunning)
+                if (reconnectForm.IsRunning)
                 {
                     // Записать ошибку без кода события
                     Log.Write(ex, this);

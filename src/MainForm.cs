@@ -30,10 +30,10 @@ public partial class MainForm : Form
 
     private bool logonProceeded;
     private bool restartApplication;
-    private bool autorurunService;
+    private bool autorunService;
     private Icon[] trayIcons;
     private bool appClosedByUser;
-    private bool closedByDbChange;
+    private bool closedForRestart;
     private DataTable tblClients;
     private DataTable tblSyncLog;
     private DataTable tblPumpLog;
@@ -48,16 +48,13 @@ public partial class MainForm : Form
     private LockForm lockForm = new LockForm();
     private MPSettings mpSettings = new MPSettings();
     private SyncManager syncManager = new SyncManager();
-    private ReconnectForm reconnectSrv = new ReconnectForm();
+    private ReconnectForm reconnectForm = new ReconnectForm();
     private InfoForm infoForm = new InfoForm();
     private CleanerProgressForm baseCleaner = 
         new CleanerProgressForm(new DBCleaner(RoleType.MASTER));
     private WebGate.WebGateCoreManager webGateService = new WebGate.WebGateCoreManager();
     private ImageList MainTabsImgList;
-    /// <summary>
-    /// Tick 0 equals DateTime.MinValue, earlier than any real time.
-    /// </summary>
-    private DateTime nextCleaningTime = new DateTime(0L);
+    private DateTime nextCleaningTime = DateTime.MinValue;
 
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.Panel panel2;
@@ -214,7 +211,7 @@ public partial class MainForm : Form
         syncManager.InfoChanged += new InfoChangedEventHandler(OnInfoChanged);
         syncManager.SyncAction += new SyncActionEventHandler(OnSyncAction);
 
-        reconnectSrv.ReconnectAborted += 
+        reconnectForm.ReconnectAborted += 
             new ReconnectForm.ReconnectAbortedEventHandler(OnReconnectAborted);
 
         lockForm.Unlocked += new EventHandler(OnUnlocked);
@@ -235,7 +232,7 @@ public partial class MainForm : Form
 
         bool needSelectDB = false;
         if(MPSettings.GetCommandLineAutorun())
-            autorurunService = true;
+            autorunService = true;
 
         BaseVersion curVer;
         BaseVersion afterUpdVer;
@@ -260,13 +257,13 @@ public partial class MainForm : Form
                 // catch below treats that as a failed database.
                 ushort secCount = 
                     Convert.ToUInt16(FileSettings.GetString(DBConst.waitBeforeConnect, "0"));
-                DateTime membTime = DateTime.Now + TimeSpan.FromSeconds(secCount);
+                DateTime waitEndTime = DateTime.Now + TimeSpan.FromSeconds(secCount);
                 // Sleeping in 100 ms steps and calling DoEvents keeps the splash repainting during
                 // the wait. With 90 seconds the text counts down from 1 min 30 s.
-                while(DateTime.Now < membTime)
+                while(DateTime.Now < waitEndTime)
                     {
                     System.Threading.Thread.Sleep(100);
-                    TimeSpan waitPeriod = membTime - DateTime.Now;
+                    TimeSpan waitPeriod = waitEndTime - DateTime.Now;
                     splash.StatusText = string.Format
                         (CultureStrings.DBConnWaiting, waitPeriod.Minutes, waitPeriod.Seconds);
                     Application.DoEvents();
@@ -296,12 +293,12 @@ public partial class MainForm : Form
                     {
                     //Database version is hire minimal for the 
                     //    given executable file!
-                    string tmpStr = string.Format(CultureStrings.DBLocalVersionMore, 
+                    string message = string.Format(CultureStrings.DBLocalVersionMore, 
                         afterUpdVer.ToString(), MPSettings.LocalDBMinVersion.ToString());
                     mpSettings.DBAccessor.Close();
                     splash.Close();
                     needSelectDB = true;
-                    MPMessage.ShowWarning(tmpStr);
+                    MPMessage.ShowWarning(message);
                     continue;
                     }
                 splash.StatusText = CultureStrings.DBUpdateing;
@@ -324,10 +321,10 @@ public partial class MainForm : Form
                 if(afterUpdVer != curVer)
                     {
                     //Database is successfully updated!
-                    string tmpStr = string.Format
+                    string message = string.Format
                         (CultureStrings.DBUpdated, curVer.ToString(), afterUpdVer.ToString());
-                    Log.Write(tmpStr, Log.MessageType.INFO);
-                    MPMessage.ShowInfo(tmpStr);
+                    Log.Write(message, Log.MessageType.INFO);
+                    MPMessage.ShowInfo(message);
                     }
 
                 // This is checked after the update, so only a database the updater could not raise
@@ -336,11 +333,11 @@ public partial class MainForm : Form
                 if(afterUpdVer < MPSettings.LocalDBMinVersion)
                     {
                     //Database version is low for the given executable file!
-                    string tmpStr = string.Format(CultureStrings.DBLocalVersionLess, 
+                    string message = string.Format(CultureStrings.DBLocalVersionLess, 
                         afterUpdVer.ToString(), MPSettings.LocalDBMinVersion.ToString());
                     splash.Close();
                     needSelectDB = true;
-                    MPMessage.ShowWarning(tmpStr);
+                    MPMessage.ShowWarning(message);
                     continue;
                     }
 
@@ -368,7 +365,7 @@ public partial class MainForm : Form
                 needSelectDB = true;
                 // An error clears the command-line autorun request, so it stays off for the rest
                 // of the passes even if a later database works.
-                autorurunService = false;
+                autorunService = false;
                 continue;
                 }
             catch(AppExitException)
@@ -386,7 +383,7 @@ public partial class MainForm : Form
                 needSelectDB = true;
                 // The same as the database error above, but the exception is also logged, since
                 // its cause is not known.
-                autorurunService = false;
+                autorunService = false;
                 continue;
                 }
             // The break is reached only when every check passed, so curVer and afterUpdVer are
@@ -410,9 +407,9 @@ public partial class MainForm : Form
         if(afterUpdVer != curVer)
             {
             //Database is successfully updated!
-            string tmpStr = string.Format
+            string message = string.Format
                 (CultureStrings.DBUpdated, curVer.ToString(), afterUpdVer.ToString());
-            Log.Write(tmpStr, Log.MessageType.INFO, MPLogInfoHolder.GetLogInfo
+            Log.Write(message, Log.MessageType.INFO, MPLogInfoHolder.GetLogInfo
                 (LogEventCodes.DataServer.MESSAGE_DATA_SERVER_START));
             }
 
@@ -447,8 +444,8 @@ public partial class MainForm : Form
     /// </summary>
     private void Sleep(int time, bool doEvents)
         {
-        DateTime membTime = (DateTime.Now + TimeSpan.FromMilliseconds(time));
-        while(DateTime.Now < membTime)
+        DateTime waitEndTime = (DateTime.Now + TimeSpan.FromMilliseconds(time));
+        while(DateTime.Now < waitEndTime)
             {
             Thread.Sleep(50);
             if(doEvents) Application.DoEvents();
