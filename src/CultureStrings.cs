@@ -49,7 +49,6 @@ namespace QuaneRen.MP2003.DataServer
         internal const string DBEmpty = "Не указан путь к базе данных.";
         internal const string DBNotOpened = "База данных не открыта.";
         internal const string DBError = "Ошибка базы данных. Выберите другую базу данных.";
-        internal const string DBError2 = "Ошибка при подключении к выбранной базе данных.";
         internal const string DBLocalVersionLess = "Версия базы данных {0} ниже минимальной {1}. Выберите другую базу данных.";  // {0} = database version, {1} = minimal version
         internal const string DBLocalVersionMore = "Версия базы данных {0} слишком новая для этой программы (требуется {1}). Выберите другую базу данных.";  // {0} = database version, {1} = minimal version
         internal const string DBLoginEmpty = "Не указано имя пользователя базы данных.";
@@ -92,7 +91,6 @@ namespace QuaneRen.MP2003.DataServer
         internal const string MaskNeedUpdate = "Маска обмена с кассами устарела. Обновите маску.";
         internal const string NeedDataPump = "Для частичной синхронизации включите обмен с кассами.";
         internal const string NeedReboot = "Параметры подключения к базе данных изменены. Программа будет перезапущена.";
-        internal const string NeedReboot2 = "Настройки сохранены. Программа будет перезапущена.";
         internal const string NewFileLogStarted = "Начат новый файл журнала";
         internal const string NoDBProvider = "Для СУБД {0} в этой сборке нет поставщика данных."; // {0}: the engine
         internal const string NotifyPortInvalid = "Порт уведомлений должен быть числом.";
@@ -101,6 +99,9 @@ namespace QuaneRen.MP2003.DataServer
         internal const string ParamColumnName = "Параметр";
         internal const string ParamLoading = "Загрузка параметров...";
         internal const string ParamsColumnName = "Параметры";
+        internal const string ParamValueMustBeAtLeastOne = "{0}: значение должно быть не меньше 1.";  // {0} = parameter description
+        internal const string ParamValueMustBeNumeric = "{0}: значение должно быть числом.";  // {0} = parameter description
+        internal const string ParamValueMustNotBeNegative = "{0}: значение не может быть отрицательным.";  // {0} = parameter description
         internal const string PeriodMustBeNumeric = "Период (в минутах) должен быть числом.";
         internal const string PingParamName = "Интервал проверки связи, сек";
         internal const string PluginConfigError = "Ошибка настройки модуля мониторинга.";
@@ -115,6 +116,8 @@ namespace QuaneRen.MP2003.DataServer
         internal const string SAreaMgrInfoCaption = "Менеджер торговых залов: ";
         internal const string SAreaParamListEmpty = "Список параметров обмена с менеджером торговых залов пуст.";
         internal const string ScheduledClientsPortInvalid = "Порт синхронизации клиентов по расписанию должен быть числом.";
+        internal const string SelectedDBConnectionError = "Ошибка при подключении к выбранной базе данных.";
+        internal const string SettingsSavedNeedReboot = "Настройки сохранены. Программа будет перезапущена.";
         internal const string SettingsSaveError = "Не удалось сохранить настройки. Изменения отменены.";
         internal const string SMTPServerEmpty = "Не указан SMTP-сервер.";
         internal const string SrvErrorBlockingTimeParamName = "Блокировка сервера после ошибки, сек";
@@ -137,11 +140,8 @@ namespace QuaneRen.MP2003.DataServer
         internal const string UserColumnName = "Пользователь";
         internal const string ValueColumnName = "Значение";
         internal const string ValueMustBeBetween = "Значение должно быть от 0 до {0}.";  // {0} = maximum
-        internal const string ValueMustBeMoreThanOne = "{0}: значение должно быть не меньше 1.";  // {0} = parameter description
         internal const string ValueMustBeNumeric = "Значение должно быть числом.";
-        internal const string ValueMustBeNumeric2 = "{0}: значение должно быть числом.";  // {0} = parameter description
         internal const string ValueMustBePositive = "Значение должно быть больше нуля.";
-        internal const string ValueMustBePositive2 = "{0}: значение не может быть отрицательным.";  // {0} = parameter description
         internal const string Version = "Версия БД: ";
         internal const string WebGatePortEmpty = "Не указан порт WebGate.";
         internal const string WebGateStarted = "WebGate запущен";

@@ -495,7 +495,7 @@ namespace QuaneRen.MP2003.DataServer
 							}
 							catch (MPDbException exc)
 							{
-								MPMessage.ShowErrorEx(CultureStrings.DBError2, exc);
+								MPMessage.ShowErrorEx(CultureStrings.SelectedDBConnectionError, exc);
 							}
 							catch (Exception exc)
 							{
@@ -508,7 +508,7 @@ namespace QuaneRen.MP2003.DataServer
 				while (dr != DialogResult.OK);
 
 				// Saved settings are read only at startup, so OK always ends in a restart.
-				MPMessage.ShowInfo(CultureStrings.NeedReboot2);
+				MPMessage.ShowInfo(CultureStrings.SettingsSavedNeedReboot);
 				RestartApplication = true;
 				Shutdown();
 

@@ -469,7 +469,7 @@ namespace QuaneRen.MP2003.DataServer
             // 
             resources.ApplyResources(this.ctlLogMaxSize, "ctlLogMaxSize");
             this.ctlLogMaxSize.Name = "ctlLogMaxSize";
-            this.ctlLogMaxSize.Validating += new System.ComponentModel.CancelEventHandler(this.ctlLogSize_Validating);
+            this.ctlLogMaxSize.Validating += new System.ComponentModel.CancelEventHandler(this.ctlLogMaxSize_Validating);
             // 
             // label10
             // 
@@ -1054,7 +1054,7 @@ namespace QuaneRen.MP2003.DataServer
             resources.GetString("ctlExtBaseType.Items6")});
             resources.ApplyResources(this.ctlExtBaseType, "ctlExtBaseType");
             this.ctlExtBaseType.Name = "ctlExtBaseType";
-            this.ctlExtBaseType.SelectionChangeCommitted += new System.EventHandler(this.ctlExtBaseType_SelectedIndexChanged);
+            this.ctlExtBaseType.SelectionChangeCommitted += new System.EventHandler(this.ctlExtBaseType_SelectionChangeCommitted);
             // 
             // lblPump2
             // 
@@ -1651,15 +1651,15 @@ namespace QuaneRen.MP2003.DataServer
 			// grows by 400 - 330 - 5 = 65, to 195. The grid must already have its table style with
 			// columns, so this runs at the end of InitClientsListGridStyle.
 			const int bord_size = 5;
-			int gridFreeWidth = 0;
-			foreach( System.Windows.Forms.DataGridColumnStyle gridStyle in ctlSyncClients.TableStyles[0].GridColumnStyles)
+			int columnsWidth = 0;
+			foreach( System.Windows.Forms.DataGridColumnStyle columnStyle in ctlSyncClients.TableStyles[0].GridColumnStyles)
 			{
-				gridFreeWidth += gridStyle.Width;
+				columnsWidth += columnStyle.Width;
 			}
 			// Увеличим уширину первой колонки, сжав ее после инициализации
 			
 			ctlSyncClients.TableStyles[0].GridColumnStyles[0].Width
-				+= ctlSyncClients.Width - gridFreeWidth - bord_size;
+				+= ctlSyncClients.Width - columnsWidth - bord_size;
 		}
 		#endregion
 
@@ -2236,9 +2236,7 @@ namespace QuaneRen.MP2003.DataServer
 				}
 				catch(Exception ex) 
 				{
-					string str = CultureStrings.AutorunSaveError;
-
-					MPMessage.ShowErrorEx(str, ex);
+					MPMessage.ShowErrorEx(CultureStrings.AutorunSaveError, ex);
 					// Don't return
 				}
 
@@ -2687,12 +2685,12 @@ namespace QuaneRen.MP2003.DataServer
 		}
 
 		/// <summary>
-		/// Although wired to SelectionChangeCommitted, this runs only on a user choice. The
-		/// programmatic SelectedIndex in SelectPumpDbType therefore does not fire it.
+		/// Runs only on a user choice: the programmatic SelectedIndex in SelectPumpDbType does
+		/// not fire it.
 		/// PumpSourceType must be written before ShowPumpControls, which decides which group to
 		/// show from appSettings rather than from the combo.
 		/// </summary>
-		private void ctlExtBaseType_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void ctlExtBaseType_SelectionChangeCommitted(object sender, System.EventArgs e)
 		{
 			appSettings.PumpSourceType	= GetPumpSelectedDbType();
 			ShowPumpControls(true);
@@ -2818,7 +2816,7 @@ namespace QuaneRen.MP2003.DataServer
 			// used when saving.
 			if(val < 0 || val > 600)
 			{
-				string str = string.Format(CultureStrings.ValueMustBeBetween, (short)600);
+				string str = string.Format(CultureStrings.ValueMustBeBetween, 600);
 				MPMessage.ShowWarning(str);
 				e.Cancel = true;
 				return;
@@ -2831,13 +2829,13 @@ namespace QuaneRen.MP2003.DataServer
 			string	[]oldListArr = oldSAreasList.Split(QuaneRen.MP2003.Globals.DBConst.SAreaDelimiter);
 			string	[]newListArr = newSAreasList.Split(QuaneRen.MP2003.Globals.DBConst.SAreaDelimiter);
 
-			foreach( string code2 in newListArr)
+			foreach( string newCode in newListArr)
 			{
 				bool valFound = false;
 
-				foreach( string code1 in oldListArr)
+				foreach( string oldCode in oldListArr)
 				{
-					if(code2.Trim() == code1.Trim())
+					if(newCode.Trim() == oldCode.Trim())
 					{
 						valFound = true;
 						break;
@@ -2852,7 +2850,7 @@ namespace QuaneRen.MP2003.DataServer
 			return false;
 		}
 
-		private void ctlLogSize_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+		private void ctlLogMaxSize_Validating(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			if(!StringHelper.IsNumeric(ctlLogMaxSize.Text.Trim())) 
 			{
@@ -2894,7 +2892,7 @@ namespace QuaneRen.MP2003.DataServer
 
 				if(!StringHelper.IsNumeric(val))
 				{
-					string str = string.Format(CultureStrings.ValueMustBeNumeric2, (string)row[SyncConst.DataSyncServerConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeNumeric, (string)row[SyncConst.DataSyncServerConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -2906,7 +2904,7 @@ namespace QuaneRen.MP2003.DataServer
 
 				if(num <= 0)
 				{
-					string str = string.Format(CultureStrings.ValueMustBeMoreThanOne, (string)row[SyncConst.DataSyncServerConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeAtLeastOne, (string)row[SyncConst.DataSyncServerConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -2936,14 +2934,14 @@ namespace QuaneRen.MP2003.DataServer
 
 				if(!StringHelper.IsNumeric(val))
 				{
-					string str = string.Format(CultureStrings.ValueMustBeNumeric2, (string)row[SyncConst.DataPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeNumeric, (string)row[SyncConst.DataPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
 				
 				int num = Convert.ToInt32(row[SyncConst.DataPumpConfig.Value]);
 
-				if (num == 0 && key == SyncConst.DataSyncServerConfig.DataQuantBinary)
+				if (num == 0 && key == SyncConst.DataPumpConfig.DataQuantBinary)
 					continue;
 
 				// Packet interval and folder packet limit may be zero; they are only required not
@@ -2953,7 +2951,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					if(num < 0)
 					{
-						string str = string.Format(CultureStrings.ValueMustBePositive2, (string)row[SyncConst.DataPumpConfig.Description]);
+						string str = string.Format(CultureStrings.ParamValueMustNotBeNegative, (string)row[SyncConst.DataPumpConfig.Description]);
 						MPMessage.ShowWarning(str);
 						return false;
 					}
@@ -2961,7 +2959,7 @@ namespace QuaneRen.MP2003.DataServer
 				}
 				if(num <= 0)
 				{
-					string str = string.Format(CultureStrings.ValueMustBeMoreThanOne, (string)row[SyncConst.DataPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeAtLeastOne, (string)row[SyncConst.DataPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -2991,19 +2989,19 @@ namespace QuaneRen.MP2003.DataServer
 
 				if(!StringHelper.IsNumeric(val))
 				{
-					string str = string.Format(CultureStrings.ValueMustBeNumeric2, (string)row[SyncConst.SAreaMgrPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeNumeric, (string)row[SyncConst.SAreaMgrPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
 				
 				int num = Convert.ToInt32(row[SyncConst.SAreaMgrPumpConfig.Value]);
 
-				if (num == 0 && key == SyncConst.DataSyncServerConfig.DataQuantBinary)
+				if (num == 0 && key == SyncConst.SAreaMgrPumpConfig.DataQuantBinary)
 					continue;
 
 				if(num <= 0)
 				{
-					string str = string.Format(CultureStrings.ValueMustBeMoreThanOne, (string)row[SyncConst.SAreaMgrPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeAtLeastOne, (string)row[SyncConst.SAreaMgrPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -3029,7 +3027,7 @@ namespace QuaneRen.MP2003.DataServer
 
 				if(!StringHelper.IsNumeric(val))
 				{
-					string str = string.Format(CultureStrings.ValueMustBeNumeric2, (string)row[SyncConst.ProcessingPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeNumeric, (string)row[SyncConst.ProcessingPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -3043,7 +3041,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					if(num < 0)
 					{
-						string str = string.Format(CultureStrings.ValueMustBePositive2, (string)row[SyncConst.ProcessingPumpConfig.Description]);
+						string str = string.Format(CultureStrings.ParamValueMustNotBeNegative, (string)row[SyncConst.ProcessingPumpConfig.Description]);
 						MPMessage.ShowWarning(str);
 						return false;
 					}
@@ -3051,7 +3049,7 @@ namespace QuaneRen.MP2003.DataServer
 				}
 				if(num <= 0)
 				{
-					string str = string.Format(CultureStrings.ValueMustBeMoreThanOne, (string)row[SyncConst.ProcessingPumpConfig.Description]);
+					string str = string.Format(CultureStrings.ParamValueMustBeAtLeastOne, (string)row[SyncConst.ProcessingPumpConfig.Description]);
 					MPMessage.ShowWarning(str);
 					return false;
 				}
@@ -3489,8 +3487,7 @@ namespace QuaneRen.MP2003.DataServer
 			dlg.SAMgrAction = appSettings.SAMgrAction;
 			dlg.SAMgrActionFields = appSettings.SAMgrActionFields;
 
-			DialogResult res = dlg.Execute();
-			if(res != DialogResult.OK)
+			if(dlg.Execute() != DialogResult.OK)
 				return;
 
 			appSettings.SAMgrAction = dlg.SAMgrAction;

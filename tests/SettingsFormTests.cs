@@ -134,7 +134,7 @@ namespace DataServer.Tests
                     },
                 };
                 string[] warnings = { CultureStrings.SystemNameEmpty, CultureStrings.SyncPortsEqual, CultureStrings.MaskEmpty,
-                    string.Format(CultureStrings.ValueMustBeNumeric2, CultureStrings.ReplyTimeoutParamName) };
+                    string.Format(CultureStrings.ParamValueMustBeNumeric, CultureStrings.ReplyTimeoutParamName) };
                 for (int i = 0; i < cases.Length; i++)
                 {
                     DialogResult result;
