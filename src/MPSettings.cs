@@ -369,7 +369,7 @@ namespace QuaneRen.MP2003.DataServer
 					row = dataServerConfig.Rows.Find( SyncConst.DataSrvConfig.ArcPeriodType );
 					val = row[ SyncConst.DataSrvConfig.Value ];
 					if( val is System.DBNull  )
-						schedParam.PeriodTp = (PeriodType)0;
+						schedParam.PeriodTp = PeriodType.Day;
 					else
 						schedParam.PeriodTp = (PeriodType)Convert.ToInt32( val );
 					
@@ -792,8 +792,7 @@ namespace QuaneRen.MP2003.DataServer
 					object val = row[ SyncConst.DataSrvConfig.Value ];
 					if( (val is System.DBNull) || (((string)val).Length == 0) )
 						return SysLogSendType.Dump ;
-					string strVal = (string)val ;
-					return (SysLogSendType)Enum.Parse( typeof(SysLogSendType), strVal, true ) ;
+					return (SysLogSendType)Enum.Parse( typeof(SysLogSendType), (string)val, true ) ;
 				}
 			}
 			set
@@ -1018,7 +1017,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					Crypt crypt = new Crypt() ;
 					DataRow row = dataServerConfig.Rows.Find( SyncConst.DataSrvConfig.PumpDBPsw );					
-					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ; ;
+					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ;
 				}
 			}
 		}
@@ -1092,7 +1091,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					Crypt crypt = new Crypt() ;
 					DataRow row = dataServerConfig.Rows.Find( SyncConst.DataSrvConfig.LockPassword );					
-					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ; ;
+					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ;
 				}
 			}
 		}
@@ -1782,7 +1781,7 @@ namespace QuaneRen.MP2003.DataServer
 		{
 			get
 			{
-				return (DataTable)dataSyncProfile.Copy() ; 
+				return dataSyncProfile.Copy() ; 
 			}
 		}
 
@@ -1790,7 +1789,7 @@ namespace QuaneRen.MP2003.DataServer
 		{
 			get
 			{
-				return (DataTable)dataPumpProfile.Copy() ; 
+				return dataPumpProfile.Copy() ; 
 			}
 		}
 
@@ -1802,16 +1801,15 @@ namespace QuaneRen.MP2003.DataServer
 				lock( dataSyncServerConfig )
 				{
 
-					DataTable dataSyncParamTbl = new DataTable( dataSyncServerConfig.TableName ) ; ;
-					DataColumn colForInsert ;
+					DataTable dataSyncParamTbl = new DataTable( dataSyncServerConfig.TableName ) ;
 					// описание выбранной таблицы параметров синхронизации
-					colForInsert = dataSyncParamTbl.Columns.Add( 
+					dataSyncParamTbl.Columns.Add( 
 						SyncConst.DataSyncServerConfig.Description, typeof( System.String ) ) ;
-					colForInsert = dataSyncParamTbl.Columns.Add( 
+					dataSyncParamTbl.Columns.Add( 
 						SyncConst.DataSyncServerConfig.Value, typeof( System.String ) ) ;
-					colForInsert = dataSyncParamTbl.Columns.Add( 
+					dataSyncParamTbl.Columns.Add( 
 						SyncConst.DataSyncServerConfig.Key, typeof( System.String ) ) ;
-					colForInsert = dataSyncParamTbl.Columns.Add( 
+					dataSyncParamTbl.Columns.Add( 
 						SyncConst.DataSyncServerConfig.ProfileID, typeof( System.Int32 ) ) ;
 					dataSyncParamTbl.PrimaryKey = new DataColumn[] 
 					{ dataSyncParamTbl.Columns[SyncConst.DataSyncServerConfig.Key], 
@@ -2043,16 +2041,15 @@ namespace QuaneRen.MP2003.DataServer
 				// формирует текущую таблицу параметров перекачки из таблицы профилей
 				lock( dataPumpConfig )
 				{
-					DataTable dataPumpParamTbl = new DataTable( dataPumpConfig.TableName ) ; ;
-					DataColumn colForInsert ;
+					DataTable dataPumpParamTbl = new DataTable( dataPumpConfig.TableName ) ;
 					// описание выбранной таблицы параметров перекачки
-					colForInsert = dataPumpParamTbl.Columns.Add( 
+					dataPumpParamTbl.Columns.Add( 
 						SyncConst.DataPumpConfig.Description, typeof( System.String ) ) ;
-					colForInsert = dataPumpParamTbl.Columns.Add( 
+					dataPumpParamTbl.Columns.Add( 
 						SyncConst.DataPumpConfig.Value, typeof( System.String ) ) ;
-					colForInsert = dataPumpParamTbl.Columns.Add( 
+					dataPumpParamTbl.Columns.Add( 
 						SyncConst.DataPumpConfig.Key, typeof( System.String ) ) ;
-					colForInsert = dataPumpParamTbl.Columns.Add( 
+					dataPumpParamTbl.Columns.Add( 
 						SyncConst.DataPumpConfig.ProfileID, typeof( System.Int32 ) ) ;
 					dataPumpParamTbl.PrimaryKey = new DataColumn[] 
 					{ dataPumpParamTbl.Columns[SyncConst.DataPumpConfig.Key], 
@@ -2333,48 +2330,47 @@ namespace QuaneRen.MP2003.DataServer
 				// формирует текущую таблицу параметров синхронизации менеджера торговых зон
 				lock( sareaMgrPumpConfig )
 				{
-					DataTable dataSAMgrPumpParamTbl = new DataTable( sareaMgrPumpConfig.TableName ) ; ;
-					DataColumn colForInsert ;
+					DataTable dataSAMgrPumpParamTbl = new DataTable( sareaMgrPumpConfig.TableName ) ;
 					// описание выбранной таблицы параметров перекачки
-					colForInsert = dataSAMgrPumpParamTbl.Columns.Add( 
+					dataSAMgrPumpParamTbl.Columns.Add( 
 						SyncConst.SAreaMgrPumpConfig.Description, typeof( System.String ) ) ;
-					colForInsert = dataSAMgrPumpParamTbl.Columns.Add( 
+					dataSAMgrPumpParamTbl.Columns.Add( 
 						SyncConst.SAreaMgrPumpConfig.Value, typeof( System.String ) ) ;
-					colForInsert = dataSAMgrPumpParamTbl.Columns.Add( 
+					dataSAMgrPumpParamTbl.Columns.Add( 
 						SyncConst.SAreaMgrPumpConfig.Key, typeof( System.String ) ) ;
 					dataSAMgrPumpParamTbl.PrimaryKey = new DataColumn[] 
 					{ dataSAMgrPumpParamTbl.Columns[SyncConst.SAreaMgrPumpConfig.Key] } ;
 					
-					DataRow selSettingsRows = null ;
+					DataRow selSettingsRow = null ;
 					DataRow newRow = null ;
-					selSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
+					selSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
 					newRow = dataSAMgrPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Description ] = CultureStrings.PingParamName ;
 					int pingTimeSec = Convert.ToInt32
-						( (string)selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ], 10 ) / 1000 ;
+						( (string)selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ], 10 ) / 1000 ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Value ] = pingTimeSec.ToString() ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Key ] ;
 					dataSAMgrPumpParamTbl.Rows.Add( newRow ) ;
 
-					selSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
+					selSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
 					newRow = dataSAMgrPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Description ] = CultureStrings.DataQuantParamName ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Value ] = 
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ;
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Key ] ;
 					dataSAMgrPumpParamTbl.Rows.Add( newRow ) ;
 						
-					selSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
+					selSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
 					newRow = dataSAMgrPumpParamTbl.NewRow() ;
                     newRow[SyncConst.SAreaMgrPumpConfig.Description] = CultureStrings.DataQuantBinaryParamName;
-					if( selSettingsRows != null )
+					if( selSettingsRow != null )
 					{
 						newRow[ SyncConst.SAreaMgrPumpConfig.Value ] = 
-							selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ;
+							selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ;
 						newRow[ SyncConst.SAreaMgrPumpConfig.Key ] = 
-							selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Key ] ;
+							selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Key ] ;
 					}
 					else
 					{
@@ -2385,14 +2381,14 @@ namespace QuaneRen.MP2003.DataServer
 					}
 					dataSAMgrPumpParamTbl.Rows.Add( newRow ) ;
 
-					selSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
+					selSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
 					newRow = dataSAMgrPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Description ] = CultureStrings.SrvErrorBlockingTimeParamName ;
 					int srvErrorBlockingTimeSec = Convert.ToInt32
-						( (string)selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ], 10 ) / 1000 ;
+						( (string)selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ], 10 ) / 1000 ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Value ] = srvErrorBlockingTimeSec.ToString() ;
 					newRow[ SyncConst.SAreaMgrPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Key ] ;
 					dataSAMgrPumpParamTbl.Rows.Add( newRow ) ;
 
 					return dataSAMgrPumpParamTbl ;
@@ -2403,30 +2399,30 @@ namespace QuaneRen.MP2003.DataServer
 				// устанавливаются значения в директории настроек менеджера торговых зон
 				lock( sareaMgrPumpConfig )
 				{
-					DataRow selSettingsRows = null ;
-					DataRow selCurSettingsRows = null ;
+					DataRow selSettingsRow = null ;
+					DataRow selCurSettingsRow = null ;
 
-					selSettingsRows = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
-					selCurSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
+					selSettingsRow = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
+					selCurSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.PingTime ) ;
 					int pingTimeMsec = Convert.ToInt32
-						( (string)selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ) * 1000 ;
-					selCurSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] = pingTimeMsec.ToString() ;
+						( (string)selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ) * 1000 ;
+					selCurSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] = pingTimeMsec.ToString() ;
 
-					selSettingsRows = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
-					selCurSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
-					selCurSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] =
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ;
+					selSettingsRow = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
+					selCurSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuant ) ;
+					selCurSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] =
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ;
 				
-					selSettingsRows = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
-					selCurSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
-					selCurSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] =
-						selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ;
+					selSettingsRow = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
+					selCurSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.DataQuantBinary ) ;
+					selCurSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] =
+						selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ;
 
-					selSettingsRows = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
-					selCurSettingsRows = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
+					selSettingsRow = value.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
+					selCurSettingsRow = sareaMgrPumpConfig.Rows.Find( SyncConst.SAreaMgrPumpConfig.ErrorBlockingTime ) ;
 					int srvErrorBlockingTimeMsec = Convert.ToInt32
-						( selSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] ) * 1000 ;
-					selCurSettingsRows[ SyncConst.SAreaMgrPumpConfig.Value ] = srvErrorBlockingTimeMsec.ToString() ;
+						( selSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] ) * 1000 ;
+					selCurSettingsRow[ SyncConst.SAreaMgrPumpConfig.Value ] = srvErrorBlockingTimeMsec.ToString() ;
 				}
 			}
 		}
@@ -2438,48 +2434,47 @@ namespace QuaneRen.MP2003.DataServer
 				// формирует текущую таблицу параметров синхронизации обработки
 				lock( processingPumpConfig )
 				{
-					DataTable dataProcessingPumpParamTbl = new DataTable( processingPumpConfig.TableName ) ; ;
-					DataColumn colForInsert ;
+					DataTable dataProcessingPumpParamTbl = new DataTable( processingPumpConfig.TableName ) ;
 					// описание выбранной таблицы параметров перекачки
 
-					colForInsert = dataProcessingPumpParamTbl.Columns.Add( 
+					dataProcessingPumpParamTbl.Columns.Add( 
 						SyncConst.ProcessingPumpConfig.Description, typeof( System.String ) ) ;
-					colForInsert = dataProcessingPumpParamTbl.Columns.Add( 
+					dataProcessingPumpParamTbl.Columns.Add( 
 						SyncConst.ProcessingPumpConfig.Value, typeof( System.String ) ) ;
-					colForInsert = dataProcessingPumpParamTbl.Columns.Add( 
+					dataProcessingPumpParamTbl.Columns.Add( 
 						SyncConst.ProcessingPumpConfig.Key, typeof( System.String ) ) ;
 					dataProcessingPumpParamTbl.PrimaryKey = new DataColumn[] 
 					{ dataProcessingPumpParamTbl.Columns[SyncConst.ProcessingPumpConfig.Key] } ;
 					
-					DataRow selSettingsRows = null ;
+					DataRow selSettingsRow = null ;
 					DataRow newRow = null ;
 
-					selSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
+					selSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
 					newRow = dataProcessingPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.ProcessingPumpConfig.Description ] = CultureStrings.DataProcessPeriodParamName ;
 					int processPeriodSec = Convert.ToInt32
-						( (string)selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ], 10 ) / 1000 ;
+						( (string)selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ], 10 ) / 1000 ;
 					newRow[ SyncConst.ProcessingPumpConfig.Value ] = processPeriodSec.ToString() ;
 					newRow[ SyncConst.ProcessingPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Key ] ;
 					dataProcessingPumpParamTbl.Rows.Add( newRow ) ;
 
-					selSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
+					selSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
 					newRow = dataProcessingPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.ProcessingPumpConfig.Description ] = CultureStrings.DataQuantParamName ;
 					newRow[ SyncConst.ProcessingPumpConfig.Value ] = 
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] ;
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] ;
 					newRow[ SyncConst.ProcessingPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Key ] ;
 					dataProcessingPumpParamTbl.Rows.Add( newRow ) ;
 						
-					selSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
+					selSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
 					newRow = dataProcessingPumpParamTbl.NewRow() ;
 					newRow[ SyncConst.ProcessingPumpConfig.Description ] = CultureStrings.DirMaxPacketsParamName ;
 					newRow[ SyncConst.ProcessingPumpConfig.Value ] = 
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] ;
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] ;
 					newRow[ SyncConst.ProcessingPumpConfig.Key ] = 
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Key ] ;
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Key ] ;
 					dataProcessingPumpParamTbl.Rows.Add( newRow ) ;
 
 					return dataProcessingPumpParamTbl ;
@@ -2490,24 +2485,24 @@ namespace QuaneRen.MP2003.DataServer
 				// устанавливаются значения в директории настроек обработки
 				lock( sareaMgrPumpConfig )
 				{
-					DataRow selSettingsRows = null ;
-					DataRow selCurSettingsRows = null ;
+					DataRow selSettingsRow = null ;
+					DataRow selCurSettingsRow = null ;
 
-					selSettingsRows = value.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
-					selCurSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
+					selSettingsRow = value.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
+					selCurSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataProcessPeriod ) ;
 					int processPeriodMsec = Convert.ToInt32
-						( (string)selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] ) * 1000 ;
-					selCurSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] = processPeriodMsec.ToString() ;
+						( (string)selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] ) * 1000 ;
+					selCurSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] = processPeriodMsec.ToString() ;
 
-					selSettingsRows = value.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
-					selCurSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
-					selCurSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] =
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] ;
+					selSettingsRow = value.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
+					selCurSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DataQuant ) ;
+					selCurSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] =
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] ;
 				
-					selSettingsRows = value.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
-					selCurSettingsRows = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
-					selCurSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] =
-						selSettingsRows[ SyncConst.ProcessingPumpConfig.Value ] ;
+					selSettingsRow = value.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
+					selCurSettingsRow = processingPumpConfig.Rows.Find( SyncConst.ProcessingPumpConfig.DirMaxPackets ) ;
+					selCurSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] =
+						selSettingsRow[ SyncConst.ProcessingPumpConfig.Value ] ;
 				}
 			}
 		}
@@ -3064,7 +3059,7 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					Crypt crypt = new Crypt() ;
 					DataRow row = dataServerConfig.Rows.Find( SyncConst.DataSrvConfig.SAreaMgrDBPsw );					
-					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ; ;
+					row[ SyncConst.DataSrvConfig.Value ] = crypt.CryptValue( value ) ;
 				}
 			}
 		}
