@@ -47,8 +47,8 @@ namespace QuaneRen.MP2003.DataServer
 			}
             set
             {
-                ctlClientWorkBlocked.Checked = ((int)value & (int)BlockType.Work) == (int)BlockType.Work;
-                ctlClientSyncBlocked.Checked = ((int)value & (int)BlockType.Sync) == (int)BlockType.Sync;
+                ctlClientWorkBlocked.Checked = (value & BlockType.Work) == BlockType.Work;
+                ctlClientSyncBlocked.Checked = (value & BlockType.Sync) == BlockType.Sync;
             }
 		}
 		/// <summary>

@@ -380,8 +380,8 @@ namespace QuaneRen.MP2003.DataServer
 				{
 					ctlBlockedClients.CurrentRowIndex = i;
 					ctlBlockedClients.Select(ctlBlockedClients.CurrentRowIndex);
-					ctlClientSyncBlocked.Checked	= ((int)bType & (int)BlockType.Sync)	== (int)BlockType.Sync;
-					ctlClientWorkBlocked.Checked	= ((int)bType & (int)BlockType.Work)	== (int)BlockType.Work;
+					ctlClientSyncBlocked.Checked	= (bType & BlockType.Sync)	== BlockType.Sync;
+					ctlClientWorkBlocked.Checked	= (bType & BlockType.Work)	== BlockType.Work;
 					return;
 				}
 			}
@@ -420,8 +420,8 @@ namespace QuaneRen.MP2003.DataServer
 			EnableEditButtonsAndCheckboxes(true);
 			DataRowView dataRowView = currencyManager.Current as DataRowView;
 			BlockType bType = ParamParser.StringToBlockType((string)dataRowView[SyncConst.DataSyncBlockedClnt2.BlockType]);
-			ctlClientSyncBlocked.Checked	= ((int)bType & (int)BlockType.Sync)	== (int)BlockType.Sync;
-			ctlClientWorkBlocked.Checked	= ((int)bType & (int)BlockType.Work)	== (int)BlockType.Work;
+			ctlClientSyncBlocked.Checked	= (bType & BlockType.Sync)	== BlockType.Sync;
+			ctlClientWorkBlocked.Checked	= (bType & BlockType.Work)	== BlockType.Work;
 
 
 		}
@@ -468,8 +468,8 @@ namespace QuaneRen.MP2003.DataServer
 			{
 				dataRowView = currencyManager.Current as DataRowView;
 				BlockType bType = ParamParser.StringToBlockType((string)dataRowView[SyncConst.DataSyncBlockedClnt2.BlockType]);
-				ctlClientSyncBlocked.Checked	= ((int)bType & (int)BlockType.Sync)	== (int)BlockType.Sync;
-				ctlClientWorkBlocked.Checked	= ((int)bType & (int)BlockType.Work)	== (int)BlockType.Work;
+				ctlClientSyncBlocked.Checked	= (bType & BlockType.Sync)	== BlockType.Sync;
+				ctlClientWorkBlocked.Checked	= (bType & BlockType.Work)	== BlockType.Work;
 			}
 			else
 			{
@@ -514,8 +514,8 @@ namespace QuaneRen.MP2003.DataServer
 			dataRowView[SyncConst.DataSyncBlockedClnt2.SAreaID]	= clientsIDForm.SAreaID;
 			dataRowView[SyncConst.DataSyncBlockedClnt2.BlockType]	= ParamParser.BlockTypeToString(bType);
 
-			ctlClientSyncBlocked.Checked	= ((int)bType & (int)BlockType.Sync)	== (int)BlockType.Sync;
-			ctlClientWorkBlocked.Checked	= ((int)bType & (int)BlockType.Work)	== (int)BlockType.Work;
+			ctlClientSyncBlocked.Checked	= (bType & BlockType.Sync)	== BlockType.Sync;
+			ctlClientWorkBlocked.Checked	= (bType & BlockType.Work)	== BlockType.Work;
 			((DataTable)ctlBlockedClients.DataSource).AcceptChanges();
 		}
 
@@ -529,8 +529,8 @@ namespace QuaneRen.MP2003.DataServer
 			if(dataRowView == null)
 				return;
 			BlockType bType = ParamParser.StringToBlockType((string)dataRowView[SyncConst.DataSyncBlockedClnt2.BlockType]);
-			ctlClientSyncBlocked.Checked	= ((int)bType & (int)BlockType.Sync)	== (int)BlockType.Sync;
-			ctlClientWorkBlocked.Checked	= ((int)bType & (int)BlockType.Work)	== (int)BlockType.Work;
+			ctlClientSyncBlocked.Checked	= (bType & BlockType.Sync)	== BlockType.Sync;
+			ctlClientWorkBlocked.Checked	= (bType & BlockType.Work)	== BlockType.Work;
 		}
 
 		/// <summary>
@@ -558,7 +558,7 @@ namespace QuaneRen.MP2003.DataServer
 			if(dataRowView == null)
 				return;
 			
-			BlockType bType = new BlockType();
+			BlockType bType = BlockType.Unblock;
 			if(ctlClientSyncBlocked.Checked)
 				bType |= BlockType.Sync;
 			if(ctlClientWorkBlocked.Checked)

@@ -327,9 +327,7 @@ namespace QuaneRen.MP2003.DataServer
         /// </summary>
         private void ctlIntBaseType_SelectionChangeCommitted(object sender, System.EventArgs e)
         {
-            int index = ctlIntBaseType.SelectedIndex;
-
-            switch (index)
+            switch (ctlIntBaseType.SelectedIndex)
             {
                 case 0:
                     btnCreateDB.Visible = false;

@@ -361,13 +361,13 @@ namespace QuaneRen.MP2003.DataProviders
             return param;
         }
 
-        private static DbConnection CreateConnection(DBType type, Hashtable p)
+        private static DbConnection CreateConnection(DBType type, Hashtable dbParam)
         {
-            string server = Convert.ToString(p[DBConst.srvLocation]);
-            string dbName = Convert.ToString(p[DBConst.dbName]);
-            string login = Convert.ToString(p[DBConst.login]);
-            string password = Convert.ToString(p[DBConst.psw]);
-            string poolSize = Convert.ToString(p[DBConst.maxPoolSize]);
+            string server = Convert.ToString(dbParam[DBConst.srvLocation]);
+            string dbName = Convert.ToString(dbParam[DBConst.dbName]);
+            string login = Convert.ToString(dbParam[DBConst.login]);
+            string password = Convert.ToString(dbParam[DBConst.psw]);
+            string poolSize = Convert.ToString(dbParam[DBConst.maxPoolSize]);
             switch (type)
             {
                 case DBType.Postgre:
@@ -385,11 +385,11 @@ namespace QuaneRen.MP2003.DataProviders
                     if (poolSize.Length > 0) sql.MaxPoolSize = Convert.ToInt32(poolSize);
                     return new SqlConnection(sql.ConnectionString);
                 case DBType.MsSqlSQLConnection:
-                    return new SqlConnection(Convert.ToString(p[DBConst.fullConnection]));
+                    return new SqlConnection(Convert.ToString(dbParam[DBConst.fullConnection]));
                 case DBType.MsAccess:
                     return new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + dbName + ";User Id=" + login + ";Password=" + password);
                 case DBType.OleDb:
-                    return new OleDbConnection(p.ContainsKey(DBConst.fullConnection) ? Convert.ToString(p[DBConst.fullConnection]) : dbName);
+                    return new OleDbConnection(dbParam.ContainsKey(DBConst.fullConnection) ? Convert.ToString(dbParam[DBConst.fullConnection]) : dbName);
                 case DBType.Oracle:
                     return new OracleConnection("Data Source=" + server + ";User Id=" + login + ";Password=" + password);
                 case DBType.SqlLite:

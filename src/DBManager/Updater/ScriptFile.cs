@@ -37,7 +37,7 @@ namespace QuaneRen.MP2003.DBManager.Updater
             {
                 if (line.StartsWith(VersionHeader))
                 {
-                    Close(section, text);
+                    EndSection(section, text);
                     string[] parts = line.Substring(VersionHeader.Length).TrimEnd(']', ' ').Split('.');
                     section = new Section();
                     section.Version = new BaseVersion(Convert.ToInt32(parts[0]), Convert.ToInt32(parts[1]));
@@ -45,7 +45,7 @@ namespace QuaneRen.MP2003.DBManager.Updater
                 }
                 else if (line.Trim() == MaskHeader)
                 {
-                    Close(section, text);
+                    EndSection(section, text);
                     section = null;
                     text = readMask ? new StringBuilder() : null;
                 }
@@ -54,10 +54,10 @@ namespace QuaneRen.MP2003.DBManager.Updater
                     text.AppendLine(line);
                 }
             }
-            Close(section, text);
+            EndSection(section, text);
         }
 
-        private void Close(Section section, StringBuilder text)
+        private void EndSection(Section section, StringBuilder text)
         {
             if (section != null)
             {
