@@ -17,7 +17,10 @@ using Xunit;
 
 namespace DataServer.Tests
 {
-    /// <summary>Jobs 8 (the schedule), 9, 11 and 15 to 18 of DESIGN 7, on the program's MainForm.</summary>
+    /// <summary>
+    /// The scheduled cleaning, new log, lock, web gate, error mail, status icon and exit, on the
+    /// program's MainForm.
+    /// </summary>
     public class MainFormJobsTests
     {
         private static readonly EventArgs None = EventArgs.Empty;

@@ -15,8 +15,9 @@ using Xunit;
 namespace DataServer.Tests
 {
     /// <summary>
-    /// The service jobs of the main window (DESIGN.md §7: 2, 3, 4, 6, 10, 14) on the sync stand-in,
-    /// with real TCP terminals. Each test has sync ports of its own.
+    /// The service jobs of the main window (start and stop, block boxes, blocked clients dialog,
+    /// sync of chosen clients, send-only-sales) on the sync stand-in, with real TCP terminals.
+    /// Each test has sync ports of its own.
     /// </summary>
     public class ServiceJobsTests
     {
