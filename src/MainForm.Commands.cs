@@ -190,7 +190,7 @@ namespace QuaneRen.MP2003.DataServer
         }
 
         /// <summary>
-        /// Only a user exit, a database change or Windows shutdown really closes the form; any
+        /// Only a user exit, a restart or Windows shutdown really closes the form; any
         /// other close request is cancelled and the window hides to the tray instead.
         /// </summary>
         private void MainForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
